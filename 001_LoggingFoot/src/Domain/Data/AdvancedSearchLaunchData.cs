@@ -1,0 +1,15 @@
+namespace LoggingFoot.Domain.Data
+{
+    /// <summary>
+    /// 
+    /// </summary>
+    public class AdvancedSearchLaunchData : ADomainData
+    {
+        /// <summary>
+        /// 
+        /// </summary>
+        public AdvancedSearchLaunchData()
+        {
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace LoggingFoot.Domain.Data
+{
+    /// <summary>
+    /// 
+    /// </summary>
+    public class ApplicationExitData : ADomainData
+    {
+        /// <summary>
+        /// 
+        /// </summary>
+        public ApplicationExitData()
+        {
+        }
+    }
+}

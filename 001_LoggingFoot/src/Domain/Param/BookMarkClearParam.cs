@@ -1,0 +1,10 @@
+namespace LoggingFoot.Domain.Param
+{
+    /// <summary>
+    /// ブックマーククリアパラメータクラス
+    /// </summary>
+    public class BookMarkClearParam : Application.IDomainParam
+    {
+
+    }
+}

@@ -1,0 +1,9 @@
+namespace LoggingFoot.Domain.Param
+{
+    /// <summary>
+    /// フィルタ再設定操作パラメータ
+    /// </summary>
+    public class FilterApplyParam : Application.IDomainParam
+    {
+    }
+}

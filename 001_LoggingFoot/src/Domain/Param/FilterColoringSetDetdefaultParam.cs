@@ -1,0 +1,11 @@
+using LoggingFoot.ViewPackages.Views.Controls;
+
+namespace LoggingFoot.Domain.Param
+{
+    /// <summary>
+    /// 着色条件フィルタデフォルト設定ためのパラメータークラス
+    /// </summary>
+    public class FilterColoringSetDetdefaultParam : Application.IDomainParam
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace LoggingFoot.Domain.Param
+{
+    /// <summary>
+    /// 構成の一般設定のためのデフォルト設定パラメータクラス
+    /// </summary>
+    public class GeneralConfigurationSettingDefaultParam : Application.IDomainParam
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace LoggingFoot.Domain.Param
+{
+    /// <summary>
+    /// ログクリアパラメータクラス
+    /// </summary>
+    public class LoggingClearParam : Application.IDomainParam
+    {
+
+    }
+}

@@ -1,0 +1,65 @@
+using LoggingFoot.ViewPackages.Base;
+using System;
+using System.Text;
+using System.Resources;
+using System.Threading;
+using System.Globalization;
+using System.Windows.Threading;
+using System.Reflection;
+
+namespace LoggingFoot.Infrastructure.Language
+{
+    /// <summary>
+    /// Singleton that switches thread culture and serves translated strings; bindings on Language
+    /// refresh when the culture changes.
+    /// </summary>
+    public class LanguageManager : BindingBase
+    {
+        public Language Language { get; } = new Language();
+          
+        public static LanguageManager Instance { get; private set; } = new LanguageManager();
+        public static ResourceManager _resourceManager;
+
+        private Dispatcher _uiDispatcher { get; set; }
+
+        private LanguageManager()
+        {
+            _uiDispatcher = System.Windows.Threading.Dispatcher.CurrentDispatcher;
+        }
+
+        /// <summary>
+        /// Returns an empty string until ChangeCultureInfo has run once, because only that creates
+        /// the resource manager.
+        /// </summary>
+        public String GetResourceString(String resourceKey)
+        {
+            if (_resourceManager == null) return string.Empty;
+
+            Func<string, string> callBack = _GetResourceDispatcher;
+            // The lookup is marshalled to the dispatcher captured at construction, so callers on
+            // worker threads read strings under the UI thread's culture.
+            return (string)_uiDispatcher.Invoke(callBack, resourceKey);
+        }
+
+        public void ChangeCultureInfo(CultureInfo culture)
+        {
+            Thread.CurrentThread.CurrentUICulture = culture;
+            Thread.CurrentThread.CurrentCulture = culture;
+
+            // Notifying before the resource manager is rebuilt means the first change refreshes
+            // bindings while GetResourceString still returns empty.
+            _OnPropertyChanged("Language");
+
+            var assembly = Assembly.GetExecutingAssembly();
+            var assemblyName = assembly.GetName().Name;
+
+            // Base name must match the embedded resource, e.g. assembly "X" gives
+            // "X.ViewPackages.Language.Language".
+            _resourceManager = new ResourceManager($"{assemblyName}.ViewPackages.Language.Language", assembly);
+        }
+        private static string _GetResourceDispatcher(string resourceKey)
+        {
+            return _resourceManager.GetString(resourceKey);
+        }
+    }
+}
