@@ -10,7 +10,6 @@ using System.Xml.Serialization;
 using LoggingFoot.Domain;
 using LoggingFoot.Domain.Data;
 using LoggingFoot.Domain.Definitions;
-using LoggingFoot.Domain.Definitions.MessageItem;
 using LoggingFoot.Infrastructure;
 using LoggingFoot.Infrastructure.Language;
 using LoggingFoot.ViewPackages;
@@ -204,7 +203,7 @@ namespace LoggingFoot
             }
         
             // ライセンス：限定期間試用版以上の場合.
-            if (licenseedition >= EnumDefinitions.LicenseEditions.ENTERPRISE_TRIAL_TIME_LIMITED)
+            if (licenseedition >= EnumDefinitions.LicenseEditions.TRIAL07)
             {
                 string trialpathfilename = null;
                 TrialLicenseInfoData trialinfo = null;

@@ -759,11 +759,11 @@ namespace LoggingFoot.Domain
             // ログの状態
             LoggingStates _mode = ASingleDataAccessor<CurrentLoggingStateDataAccessor, LoggingStateData>.Instance.GetData().LoggingState;
             LoggingStates _logging = _mode;
-            // Live states map to their file-reading counterparts. RUNNING becomes FILEPAU, and
+            // Live states map to their file-reading counterparts. LOGGING becomes FILEPAU, and
             // SUSPEND becomes FILESUS. All other states pass through unchanged.
             switch (_mode)
             {
-                case LoggingStates.RUNNING:
+                case LoggingStates.LOGGING:
                 case LoggingStates.FILEPAU:
                     _logging = LoggingStates.FILEPAU;
                     break;

@@ -1,5 +1,4 @@
 using LoggingFoot.Domain.Definitions;
-using LoggingFoot.Library.Log;
 
 namespace LoggingFoot.Domain.Data
 {

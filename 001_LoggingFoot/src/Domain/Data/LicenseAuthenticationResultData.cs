@@ -1,5 +1,4 @@
 using LoggingFoot.Domain.Definitions;
-using LoggingFoot.Infrastructure.License;
 
 namespace LoggingFoot.Domain.Data
 {

@@ -295,5 +295,15 @@ namespace LoggingFoot.Domain.Definitions
         /// SETUPにより起動したプロセスの識別文字
         /// </summary>
         public static readonly string START_PROCESS_IDENFIFY_WITH_SETUP = "WITH_SETUP";
+
+        /// <summary>
+        /// 共有ログカテゴリの開始値(既定カテゴリ APP～COMM の次)
+        /// </summary>
+        public const int CATEGORY_START = 10;
+
+        /// <summary>
+        /// 内部ログカテゴリの開始値(共有ログカテゴリの範囲の外)
+        /// </summary>
+        public const int INTERNAL_CATEGORY_DEFINE_START = 100;
     }
 }

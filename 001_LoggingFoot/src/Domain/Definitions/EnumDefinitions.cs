@@ -3,7 +3,7 @@ namespace LoggingFoot.Domain.Definitions
     /// <summary>
     /// 列挙定義クラス。
     /// </summary>
-    public class EnumDefinitions
+    public partial class EnumDefinitions
     {
         /// <summary>
         /// ライセンス認証状況を示す列挙型
@@ -70,6 +70,19 @@ namespace LoggingFoot.Domain.Definitions
             /// ６０トライアル
             /// </summary>
             TRIAL60,
+
+            /// <summary>
+            /// オプション有効判定(LicenseEditionData.OptionEnable)で使うエディション
+            /// </summary>
+            STANDARD,
+            AD1,
+            AD3,
+            AD4M,
+            AD4S,
+            AD5,
+            AD7,
+            INVALID,
+            AD8,
         }
 
         /// <summary>
@@ -162,7 +175,11 @@ namespace LoggingFoot.Domain.Definitions
             /// <summary>
             /// カテゴリファイル記載のユーザ定義
             /// </summary>
-            USERDEF
+            USERDEF,
+            /// <summary>
+            /// CREATE is not used by the default accessor; user-created categories may use it.
+            /// </summary>
+            CREATE ,
         }
 
         /// <summary>
@@ -296,7 +313,9 @@ namespace LoggingFoot.Domain.Definitions
             /// <summary>
             /// MB
             /// </summary>
-            MB=2
+            MB=2,
+            GB,
+            TB,
         }
 
         /// <summary>

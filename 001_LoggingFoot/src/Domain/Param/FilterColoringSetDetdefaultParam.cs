@@ -1,5 +1,3 @@
-using LoggingFoot.ViewPackages.Views.Controls;
-
 namespace LoggingFoot.Domain.Param
 {
     /// <summary>

@@ -1,3 +1,4 @@
+using LoggingFoot.Domain.Application;
 using LoggingFoot.Domain.Definitions;
 
 

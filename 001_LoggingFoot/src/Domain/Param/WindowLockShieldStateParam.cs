@@ -1,3 +1,5 @@
+using LoggingFoot.Domain.Application;
+
 namespace LoggingFoot.Domain.Param
 {
     /// <summary>

@@ -1,3 +1,4 @@
+using LoggingFoot.Domain.Application;
 using LoggingFoot.Domain.Param;
 
 namespace LoggingFoot.Domain.Service

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using Microsoft.WindowsAPICodePack.Shell;
-using LoggingFoot.Models;
 using LoggingFoot.Domain.Definitions;
 
 namespace LoggingFoot.Domain.Service
@@ -228,7 +226,7 @@ namespace LoggingFoot.Domain.Service
             // DEFAULT reads from the built-in default categories. Any other source type reads from
             // the saved custom list. Either way the result only replaces the current working list
             // and leaves the saved list unchanged.
-            List<Data.LoggingCategoryData> lCategoryList = (EnumDefinitions.CategorySource.DEFAULT == param.SourceType) ? Data.AMultiDataAccessor<Data.LoggingCategoryDefaultDataAccessor, Data.LoggingCategoryData>.Instance.GetAll() : Data.AMultiDataAccessor<Data.LoggingCategoryDataAccessor, Data.LoggingCategoryData>.Instance.GetAll();
+            List<Data.LoggingCategoryData> lCategoryList = (EnumDefinitions.CategorySourceType.DEFAULT == param.SourceType) ? Data.AMultiDataAccessor<Data.LoggingCategoryDefaultDataAccessor, Data.LoggingCategoryData>.Instance.GetAll() : Data.AMultiDataAccessor<Data.LoggingCategoryDataAccessor, Data.LoggingCategoryData>.Instance.GetAll();
             Data.AMultiDataAccessor<Data.CurrentCategoryDataAccessor, Data.LoggingCategoryData>.Instance.UpdateData(lCategoryList);
         }
 

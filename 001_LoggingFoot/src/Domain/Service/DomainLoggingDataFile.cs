@@ -293,7 +293,7 @@ namespace LoggingFoot.Domain.Service
                     // current record.
                     if (moreline)
                     {
-                        if (!SharedDefinition.ConvertFromCsv(line, out datetime, out processname, out processid, out hostname, out callerpath, out category, out severity, out message, out moreline))
+                        if (!SharedDefinition.ConvertFromCsv(line, ref hostname, ref processname, ref processid, ref datetime, ref callerpath, ref category, ref severity, ref message, ref moreline))
                         {
                             return false;
                         }
@@ -315,7 +315,7 @@ namespace LoggingFoot.Domain.Service
                         // inside a message are already gone, because the read step drops empty
                         // strings.
                         worklog.Append(Environment.NewLine);
-                        worklog.Append(SharedDefinition.ConvertFromCsvMultiLineMessage(line, out moreline));
+                        worklog.Append(SharedDefinition.ConvertFromCsvMultiLineMessage(line, ref moreline));
                         if (!moreline)
                             continue;
 
@@ -398,7 +398,7 @@ namespace LoggingFoot.Domain.Service
             {
                 if (moreline)
                 {
-                    if (!SharedDefinition.ConvertFromCsv(line, out datetime, out processname, out processid, out hostname, out callerpath, out category, out severity, out message, out moreline))
+                    if (!SharedDefinition.ConvertFromCsv(line, ref hostname, ref processname, ref processid, ref datetime, ref callerpath, ref category, ref severity, ref message, ref moreline))
                     {
                         return false;
                     }
@@ -414,7 +414,7 @@ namespace LoggingFoot.Domain.Service
                 else
                 {
                     worklog.Append(Environment.NewLine);
-                    worklog.Append(SharedDefinition.ConvertFromCsvMultiLineMessage(line, out moreline));
+                    worklog.Append(SharedDefinition.ConvertFromCsvMultiLineMessage(line, ref moreline));
                     if (!moreline)
                         continue;
 

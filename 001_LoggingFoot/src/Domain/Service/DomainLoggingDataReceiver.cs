@@ -11,7 +11,7 @@ using System.Threading;
 using System.Windows.Media;
 using static LoggingFoot.Domain.Definitions.EnumDefinitions;
 using static LoggingFoot.Domain.Definitions.SharedDefinition;
-using static LoggingFootServerWrapper;
+using static LoggingFoot.Domain.Service.LoggingFootServerWrapper;
 
 namespace LoggingFoot.Domain.Service
 {
@@ -342,7 +342,7 @@ namespace LoggingFoot.Domain.Service
             string[] split = data.Message.Split('\n');
             WindowStates state = WindowStates.SHOW_WINDOW_NORMALY;
             if ((split.Length > 1) && Enum.TryParse<WindowStates>(split[1], out state) &&
-                (state >= WindowStates.SHOW_WINDOW) && (state <= WindowStates.SHOW_WINDOW_NORMALY))
+                (state >= WindowStates.SHOW_WINDOW_NORMALY) && (state <= WindowStates.WINDOW_HIDDEN))
             {
                 // ウィンドウ状態更新
                 WindowStateData data1 = ASingleDataAccessor<WindowStateDataAccessor, WindowStateData>.Instance.GetData();

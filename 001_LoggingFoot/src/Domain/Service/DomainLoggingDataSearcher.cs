@@ -1,9 +1,7 @@
 using LoggingFoot.Domain.Param;
 using LoggingFoot.Infrastructure.Language;
 using LoggingFoot.Domain.Data;
-using LoggingFoot.Infrastructure.Utility;
 using LoggingFoot.Domain.Definitions;
-using LoggingFoot.Domain.Definitions.ViewData;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -4,9 +4,10 @@ using System.IO;
 using System.IO.Compression;
 using System.Windows;
 using LicenseGenerator;
+using LoggingFoot.Domain.Command;
 using LoggingFoot.Domain.Data;
 using LoggingFoot.Domain.Definitions;
-using LoggingFoot.Domain.Definitions.EnumDefinitions;
+using static LoggingFoot.Domain.Definitions.EnumDefinitions;
 using LoggingFoot.Domain.Param;
 using LoggingFoot.Infrastructure.Language;
 
@@ -17,7 +18,7 @@ namespace LoggingFoot.Domain.Service
     /// The Domain class for Logging License
     /// </summary>
     /// --------------------------------------------------------------------
-    public class DomainLoggingLicenseService : DomainBase
+    public class DomainLoggingLicenseService : DomainBase, ILoggingLicenseService
     {
         protected override void _ExecuteDomain<PARAM>(PARAM param) { _Execute((dynamic) param); }
 
@@ -51,7 +52,7 @@ namespace LoggingFoot.Domain.Service
                 if ( string.IsNullOrEmpty( directry ) ) directry = @"C:\ProgramData\LoggingFt\system\license\";
                 if( !Directory.Exists( directry ) ) Directory.CreateDirectory( directry );
                 
-                if( editionenum >= LicenseEditions.TRIAL )
+                if( editionenum >= LicenseEditions.TRIAL07 )
                 {
                     int remaingdays = 0;
                     var licinfodata = LicenseInfoDataAccessor.Instance.GetData();
@@ -113,7 +114,7 @@ namespace LoggingFoot.Domain.Service
                 var directry = System.Configuration.ConfigurationManager.AppSettings["LicenseFilePath"];
                 if (string.IsNullOrEmpty(directry)) directry = @"C:\ProgramData\LoggingFt\system\license\";
 
-                if( editionenum >= LicenseEditions.TRIAL )
+                if( editionenum >= LicenseEditions.TRIAL07 )
                 {
                     int remaingdays = 0;
                     var licinfodata = LicenseInfoDataAccessor.Instance.GetData();
@@ -174,7 +175,7 @@ namespace LoggingFoot.Domain.Service
                     }
 
                     var remaingdays = -1;
-                    if( editionenum >= LicenseEditions.TRIAL )
+                    if( editionenum >= LicenseEditions.TRIAL07 )
                     {
                         remaingdays = 0;
                         var fullname1 = TrialLicenseInfoDataAccessor.Instance.GetData().FullName;
@@ -214,7 +215,7 @@ namespace LoggingFoot.Domain.Service
                     }
 
                     TrialLicenseRemainingDaysDataAccessor.Instance.UpdateData( new TrialLicenseRemainingDaysData( productid, licensekey, licenseeditiondata, remaingdays, param.IsInitRequire ) );
-                    licenseinfodata.State = remaingdays==0 ? LicenseState.DISABLE : LicenseState.ENABLE ;
+                    licenseinfodata.State = remaingdays==0 ? LicenseState.TRIALOVER : LicenseState.NORMAL ;
                     LicenseInfoDataAccessor.Instance.UpdateData( licenseinfodata );
                 }
                 else if ( licenseinfodata.LicenseEditionData.Edition == LicenseEditions.FREE )
@@ -257,7 +258,7 @@ namespace LoggingFoot.Domain.Service
                         LicenseEditionDataAccessor.Instance.Find( f => f.Edition == editionenum );
                     }
 
-                    if( editionenum >= LicenseEditions.TRIAL )
+                    if( editionenum >= LicenseEditions.TRIAL07 )
                     {
                         var fullname1 = TrialLicenseInfoDataAccessor.Instance.GetData().FullName;
                         if( File.Exists( fullname1 ) )
@@ -357,7 +358,7 @@ namespace LoggingFoot.Domain.Service
             var licensefilename = Path.GetFileName( licensefullname );
             var validfullname = string.Empty;
             var validfilename = string.Empty;
-            if( licinfodata.LicenseEditionData.Edition >= LicenseEditions.TRIAL )
+            if( licinfodata.LicenseEditionData.Edition >= LicenseEditions.TRIAL07 )
             {
                 var directry = System.Configuration.ConfigurationManager.AppSettings[ "LicenseFilePath" ];
                 if ( string.IsNullOrEmpty( directry ) ) directry = @"C:\ProgramData\LoggingFt\system\license\";

@@ -1,0 +1,9 @@
+namespace LoggingFoot.Domain.Application
+{
+    /// <summary>
+    /// ドメインサービスに渡すパラメータ
+    /// </summary>
+    public interface IDomainParam
+    {
+    }
+}
