@@ -62,7 +62,7 @@ namespace LoggingFoot.ViewPackages
         }
 
         /// <summary>
-        /// Title shows the level's enum name; INFORMATION and WARNNING use the exclamation icon,
+        /// Title shows the level's enum name; INFO and WARNING use the exclamation icon,
         /// FATAL the hand, any other level the asterisk.
         /// </summary>
         internal static void ShowErrorMessage(Window owner, EnumDefinitions.ErrorLevels error, String message)
@@ -72,8 +72,8 @@ namespace LoggingFoot.ViewPackages
 
             switch (error)
             {
-                case EnumDefinitions.ErrorLevels.INFORMATION:
-                case EnumDefinitions.ErrorLevels.WARNNING:
+                case EnumDefinitions.ErrorLevels.INFO:
+                case EnumDefinitions.ErrorLevels.WARNING:
                     image = MessageBoxImage.Exclamation;
                     break;
                 case EnumDefinitions.ErrorLevels.FATAL:

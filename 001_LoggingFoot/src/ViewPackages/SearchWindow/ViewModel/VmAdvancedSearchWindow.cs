@@ -1,6 +1,6 @@
 using LoggingFoot.Domain.Data;
 using LoggingFoot.Domain.Definitions;
-using LoggingFoot.Domain.Definitions.EnumDefinitions;
+using static LoggingFoot.Domain.Definitions.EnumDefinitions;
 using LoggingFoot.Domain.Param;
 using LoggingFoot.Domain;
 using LoggingFoot.ViewPackages.Base;

@@ -12,8 +12,6 @@ using LoggingFoot.Domain;
 using LoggingFoot.Domain.Definitions;
 using LoggingFoot.Domain.Data;
 using LoggingFoot.Domain.Param;
-using LoggingFoot.Infrastructure.Log;
-using LoggingFoot.Infrastructure.Config;
 using LoggingFoot.Infrastructure.Language;
 
 namespace LoggingFoot.ViewPackages.SearchWindow.ViewModel

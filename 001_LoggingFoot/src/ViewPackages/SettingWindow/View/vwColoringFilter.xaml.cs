@@ -3,7 +3,6 @@ using System.Windows.Controls;
 
 using LoggingFoot.ViewPackages.Base;
 using LoggingFoot.ViewPackages.SettingWindow.ViewModel;
-using LoggingFoot.ViewPackages.SettingWindow.ViewModel.Internal;
 
 
 namespace LoggingFoot.ViewPackages.SettingWindow.View

@@ -1,4 +1,3 @@
-using Microsoft.WindowsAPICodePack.Dialogs;
 using LoggingFoot.Infrastructure.Language;
 using LoggingFoot.Domain;
 using LoggingFoot.Domain.Definitions;
@@ -890,7 +889,7 @@ namespace LoggingFoot.ViewPackages.SettingWindow.ViewModel
             // The header path points at this view model, while the cell path is relative to each
             // row's bind data, so the two names come from different objects.
             _listnoColumn       = ViewHelper.CreateSimpleGridViewColumn(rootpath + _GetPropertyName(() => ListNoColumnName), 
-                _GetPropertyName(() => _binder.ListNo));
+                _GetPropertyName(() => _binder.ListNo), null);
 
             gridview.Columns.Add(_listnoColumn);
             // The enable and colour columns get no visibility path and are not kept in fields, so

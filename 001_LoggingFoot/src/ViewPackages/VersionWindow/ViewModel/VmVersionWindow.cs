@@ -10,7 +10,6 @@ using System.Windows.Media.Imaging;
 using Win32 = Microsoft.Win32;
 
 using LoggingFoot.ViewPackages.Base;
-using LoggingFoot.ViewPackages.ViewController.ViewModel;
 
 using LoggingFoot.Domain;
 using LoggingFoot.Domain.Command;
@@ -321,9 +320,9 @@ namespace LoggingFoot.ViewPackages.VersionWindow.ViewModel
             MessageBoxImage icon = MessageBoxImage.Information;
             switch (data.ErrorLevel)
             {
-                // INFORMATION falls through to WARNING, so both show the Exclamation icon. The
+                // INFO falls through to WARNING, so both show the Exclamation icon. The
                 // Information default applies only to levels not listed.
-                case EnumDefinitions.ErrorLevels.INFORMATION: // no break                
+                case EnumDefinitions.ErrorLevels.INFO: // no break                
                 case EnumDefinitions.ErrorLevels.WARNING: icon = MessageBoxImage.Exclamation; break;
                 case EnumDefinitions.ErrorLevels.FATAL: icon = MessageBoxImage.Stop; break;
             }
@@ -342,11 +341,11 @@ namespace LoggingFoot.ViewPackages.VersionWindow.ViewModel
             this.LicenseEditionData = data.LicenseEditionData;
 
             Boolean flag = data.State == EnumDefinitions.LicenseState.NORMAL;
-            // This relies on the order of the LicenseEdition enum: TRIAL and every edition
+            // This relies on the order of the LicenseEditions enum: TRIAL07 and every edition
             // declared after it count as paid or trial, so they show the remaining days and the
             // option to switch to the free edition. Reordering the enum changes which editions
             // pass.
-            Boolean flag1 = data.LicenseEditionData.Edition >= EnumDefinitions.LicenseEdition.TRIAL;
+            Boolean flag1 = data.LicenseEditionData.Edition >= EnumDefinitions.LicenseEditions.TRIAL07;
             this.RemainingVisibility = (flag && flag1) ? Visibility.Visible : Visibility.Collapsed;
             this.LicenseErrorVisibility = flag ? Visibility.Collapsed : Visibility.Visible;
             this.ChangeFreeEditionVisibility = flag1 ? Visibility.Visible : Visibility.Collapsed;
