@@ -45,17 +45,13 @@ namespace LoggingFoot.Infrastructure.Language
         {
             Thread.CurrentThread.CurrentUICulture = culture;
             Thread.CurrentThread.CurrentCulture = culture;
+            // Texts read on worker threads (the domain's messages) follow the chosen language too.
+            Language.Culture = culture;
 
-            // Notifying before the resource manager is rebuilt means the first change refreshes
-            // bindings while GetResourceString still returns empty.
+            // The embedded resource that the designer class reads.
+            _resourceManager = Language.ResourceManager;
+
             _OnPropertyChanged("Language");
-
-            var assembly = Assembly.GetExecutingAssembly();
-            var assemblyName = assembly.GetName().Name;
-
-            // Base name must match the embedded resource, e.g. assembly "X" gives
-            // "X.ViewPackages.Language.Language".
-            _resourceManager = new ResourceManager($"{assemblyName}.ViewPackages.Language.Language", assembly);
         }
         private static string _GetResourceDispatcher(string resourceKey)
         {
