@@ -12,6 +12,7 @@ using Win32 = Microsoft.Win32;
 using LoggingFoot.ViewPackages.Base;
 
 using LoggingFoot.Domain;
+using LoggingFoot.Domain.Application;
 using LoggingFoot.Domain.Command;
 using LoggingFoot.Domain.Data;
 using LoggingFoot.Domain.Definitions;
