@@ -46,7 +46,7 @@ namespace LoggingFoot
             // ライセンスチェック処理.
             if (!this._CheckLicenseValidation())
             {
-                SplashScreen splash = new SplashScreen("../ViewPackages/AppImageResources/LoggingFootSplash.png");
+                SplashScreen splash = new SplashScreen("ViewPackages/AppImageResources/LoggingFootSplash.png");
                 splash.Show(true);
             }
 
@@ -95,6 +95,7 @@ namespace LoggingFoot
                     // 起動中の設定に存在するかチェック.
                     if (runinglist.Count(f => f.PortNumber == portnumber) > 0)
                     {
+                        Application.Current.Shutdown();
                         return;
                     }
                 }
