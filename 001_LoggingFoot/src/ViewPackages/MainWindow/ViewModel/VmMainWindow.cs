@@ -272,6 +272,7 @@ namespace LoggingFoot.ViewPackages.MainWindow.ViewModel
                 // When the view cannot be created, _window stays null and later members that use
                 // it, such as OwnerWindow and the update handlers, will fail.
                 _window = view;
+                Application.Current.MainWindow = _window;
                 _window.Closing += _OnWindowClosing;
                 _window.Closed += _OnWindowClosed;
 
@@ -399,9 +400,7 @@ namespace LoggingFoot.ViewPackages.MainWindow.ViewModel
             // ウィンドウタイトルを初期化する
             var title = _CreateTitleString(_ProcMode);
 
-            // This sets the initial value through SetPropertyInitialData rather than the setter;
-            // the call is kept separate from the normal change path.
-            SetPropertyInitialData(title, () => MainWindowTitle);
+            MainWindowTitle = title;
 
             // 起動パラメータを通知する
             DomainServiceFactory.Instance.LoggingAppSettings.ExecuteSync(
