@@ -468,6 +468,8 @@ namespace LoggingFoot.Domain.Service
         {
             AMultiDataAccessor<LoggingViewDataAccessor, LoggingViewData>.Instance.Clear();
 
+            ASingleDataAccessor<LoggingClearedDataAccessor, LoggingClearedData>.Instance.Update();
+
             foreach (var item in list)
             {
                 var hostname = item.HostName;
