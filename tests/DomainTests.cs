@@ -6,6 +6,8 @@ using System.Reflection;
 using LoggingFoot.Domain;
 using LoggingFoot.Domain.Data;
 using LoggingFoot.Domain.Definitions;
+using LoggingFoot.Domain.Param;
+using LoggingFoot.Domain.Service;
 using Xunit;
 using static LoggingFoot.Domain.Definitions.EnumDefinitions;
 
@@ -57,6 +59,42 @@ namespace LoggingFoot.Tests
             Assert.Null(categories.GetAt(3));
             Assert.Null(categories.GetAt(-1));
             Assert.Equal("MINE", categories.Find(c => c.DefineType == CategoryDefineTypes.USERDEF).Category);
+        }
+    }
+
+    // The settings window closes on any settings result (VmSettingWindow), so opening a page must
+    // only republish its stored data, and Cancel must answer with a result.
+    public class SettingsServiceTests
+    {
+        // The service picks its branch by a dynamic call that loads every branch's parameter type,
+        // and the general settings one holds WPF brushes, so the category branch is reached directly.
+        private static void Execute(DomainLoggingAppSettings service, AdvancedSettingParam param)
+        {
+            MethodInfo branch = typeof(DomainLoggingAppSettings).GetMethod("_Execute", BindingFlags.NonPublic | BindingFlags.Instance,
+                null, new[] { typeof(AdvancedSettingParam) }, null);
+            branch.Invoke(service, new object[] { param });
+        }
+
+        [Fact]
+        public void OpeningAPageRepublishesItsDataAndOnlyCancelAnswersWithAResult()
+        {
+            var results = new SettingResultDataAccessor();
+            results.Init();
+            var setting = new CategorySettingDataAccessor();
+            new CategorySourceDataAccessor();
+            new LoggingCategoryDataAccessor();
+            var answered = new List<SettingResult>();
+            results.DataChanged += _ => answered.Add(results.GetData().Result);
+            int republished = 0;
+            setting.DataChanged += _ => republished++;
+            var service = new DomainLoggingAppSettings();
+
+            Execute(service, new AdvancedSettingParam(SettingCommand.INIT));
+            Assert.Equal(1, republished);
+            Assert.Empty(answered);
+
+            Execute(service, new AdvancedSettingParam(SettingCommand.CANCEL));
+            Assert.Equal(new[] { SettingResult.CANCELED }, answered);
         }
     }
 

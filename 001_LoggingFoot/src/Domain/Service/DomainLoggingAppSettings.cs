@@ -17,9 +17,9 @@ namespace LoggingFoot.Domain.Service
 
         private void _Execute(Param.GeneralSettingParam param)
         {
-            if (param.Command == EnumDefinitions.SettingCommand.CANCEL)
+            if (param.Command == EnumDefinitions.SettingCommand.INIT)
             {
-                // キャンセルの場合
+                // 初期化の場合: 保存済みの設定を再Publishし、ウィンドウは開いたままにする
                 Data.ASingleDataAccessor<Data.DisplaySettingDataAccessor, Data.DisplaySettingData>.Instance.Update();
                 Data.ASingleDataAccessor<Data.LoggingViewSelectedColorDataAccessor, Data.LoggingViewSelectedColorData>.Instance.Update();
                 Data.ASingleDataAccessor<Data.LoggingFileSettingDataAccessor, Data.LoggingFileSettingData>.Instance.Update();
@@ -109,7 +109,7 @@ namespace LoggingFoot.Domain.Service
 
         private void _Execute(Param.FilterVisibilityConditionParam param)
         {
-            if (param.Command == EnumDefinitions.SettingCommand.CANCEL)
+            if (param.Command == EnumDefinitions.SettingCommand.INIT)
             {
                 // フィルター設定情報更新
                 Data.ASingleDataAccessor<Data.FilterVisibilityMatchingDataAccessor, Data.FilterMatchingData>.Instance.Update();
@@ -154,7 +154,7 @@ namespace LoggingFoot.Domain.Service
 
         private void _Execute(Param.FilterColoringConditionParam param)
         {
-            if (param.Command == EnumDefinitions.SettingCommand.CANCEL)
+            if (param.Command == EnumDefinitions.SettingCommand.INIT)
             {
                 // フィルター設定情報更新
                 Data.ASingleDataAccessor<Data.FilterColoringMatchingDataAccessor, Data.FilterMatchingData>.Instance.Update();
@@ -195,7 +195,7 @@ namespace LoggingFoot.Domain.Service
 
         private void _Execute(Param.AdvancedSettingParam param)
         {
-            if (param.Command == EnumDefinitions.SettingCommand.CANCEL)
+            if (param.Command == EnumDefinitions.SettingCommand.INIT)
             {
                 // カスタムカテゴリ設定情報更新
                 Data.AMultiDataAccessor<Data.CategorySourceDataAccessor, Data.CategorySourceTypeData>.Instance.Update();

@@ -22,8 +22,7 @@ namespace LoggingFoot.ViewPackages.SettingWindow.ViewModel
     /// <summary>
     /// View model of the general settings page: log view, log file, configuration and window
     /// options. The values come from the setting accessors through _UpdateDomainData; OK sends
-    /// them all to the LoggingAppSettings domain service, Cancel asks it to publish the stored
-    /// ones again.
+    /// them all to the LoggingAppSettings domain service, Cancel leaves them unsaved.
     /// </summary>
     public class VmGeneralSetting : ViewModelBase, IFactoryViewModel
     {
@@ -331,7 +330,8 @@ namespace LoggingFoot.ViewPackages.SettingWindow.ViewModel
 
         private void _CancelCloseCommandHandler(object parameter)
         {
-            // The service publishes the stored settings again, which puts them back on this page.
+            // The service answers CANCELED, which closes the window; the next open publishes the
+            // stored settings again, which puts them back on this page.
             DomainServiceFactory.Instance.LoggingAppSettings.Execute(new GeneralSettingParam(EnumDefinitions.SettingCommand.CANCEL));
         }
 
