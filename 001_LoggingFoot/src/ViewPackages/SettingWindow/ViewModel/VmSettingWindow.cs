@@ -312,8 +312,8 @@ namespace LoggingFoot.ViewPackages.SettingWindow.ViewModel {
       /// </summary>
       /// <param name="data"></param>
       private void _UpdateView(SettingResultDataAccessor data) {
-         // Any settings result closes the window, whatever page is open. Saving is therefore what
-         // ends the modal loop.
+         // Any settings result closes the window, whatever page is open. Saving or cancelling on
+         // a page therefore closes the dialog.
          _window.Close();
       }
 
@@ -352,6 +352,9 @@ namespace LoggingFoot.ViewPackages.SettingWindow.ViewModel {
          // ShowDialog blocks until the window closes. The open command handler therefore returns
          // only after the dialog is gone.
          _window.ShowDialog();
+         // The pages are created once, but the window is new on each open: emptying the closed
+         // window's Frames lets the pages go, so the next window can host them.
+         _window.DataContext = null;
       }
       #endregion プライベートメソッド
    }
