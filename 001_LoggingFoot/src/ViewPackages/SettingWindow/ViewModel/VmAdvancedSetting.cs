@@ -311,7 +311,7 @@ namespace LoggingFoot.ViewPackages.SettingWindow.ViewModel
             switch (type)
             {
                 case EnumDefinitions.CategorySourceType.DEFAULT:
-                    string[] defaultsItems = CategoryDefaultListText.Split(new char[] { '\n' });
+                    string[] defaultsItems = CategoryDefaultListText.Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
                     if (defaultsItems.Length > 0)
                     {
                         Array.ForEach(defaultsItems, item => { list.Add(item); });
@@ -319,7 +319,7 @@ namespace LoggingFoot.ViewPackages.SettingWindow.ViewModel
                     break;
 
                 case EnumDefinitions.CategorySourceType.CATFILE:
-                    string[] catfileItems = CategoryCatfileListText.Split(new char[] { '\n' });
+                    string[] catfileItems = CategoryCatfileListText.Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
                     if (catfileItems.Length > 0)
                     {
                         Array.ForEach(catfileItems, item => { list.Add(item); });
@@ -328,7 +328,7 @@ namespace LoggingFoot.ViewPackages.SettingWindow.ViewModel
 
                 case EnumDefinitions.CategorySourceType.PROGRAM:
                     // Each line of the displayed text becomes one category in the request.
-                    string[] programItems = CategoryProgramListText.Split(new char[] { '\n' });
+                    string[] programItems = CategoryProgramListText.Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
                     if (programItems.Length > 0)
                     {
                         Array.ForEach(programItems, item => { list.Add(item); });
@@ -435,7 +435,8 @@ namespace LoggingFoot.ViewPackages.SettingWindow.ViewModel
                     list.ForEach(category => 
                     {
                         // Each category takes one line. For example, categories A and B give the
-                        // text "A\nB\n", which _ApplyCloseCommandHandler splits on '\n'.
+                        // text "A\nB\n", which _ApplyCloseCommandHandler splits on '\n', dropping
+                        // the empty entry after the last line.
                         CategoryDefaultListText += $"{category.Category}\n";
                     });
                     break;
