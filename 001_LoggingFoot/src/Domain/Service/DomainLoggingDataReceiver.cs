@@ -19,6 +19,7 @@ namespace LoggingFoot.Domain.Service
     {
         private bool _IsRunning;
         private Queue<FTCORE_RECEIVED_DATA> _loggingQueue = new Queue<FTCORE_RECEIVED_DATA>();
+        private long _WrittenRecordCount;
 
         private RECEIVED_CALLBACK_FUNC _ReceiveCallback { get; set; }
         private Dictionary<MessageCommand, Action<FTCORE_RECEIVED_DATA>> _UpdateMethodSelector { get; set; }
@@ -224,16 +225,14 @@ namespace LoggingFoot.Domain.Service
                         string fullname = currentpath + logfile.CurrentLogFilename + ConstDefinitions.LOGCSV_FILE_EXTENSION;
 
                         ArchivingSizeInfoData archivingsizeinfo = ASingleDataAccessor<ArchivingSizeInfoDataAccessor, ArchivingSizeInfoData>.Instance.GetData();
-                        uint archivingSize = archivingsizeinfo.ArchivingSize;
 
-                        // レコードデータの参照
-                        LoggingRecordData record = AMultiDataAccessor<LoggingRecordDataAccessor, LoggingRecordData>.Instance.GetLast();
-                        if (record != null)
+                        // 未記録のレコードデータの参照
+                        for (LoggingRecordData record; (record = AMultiDataAccessor<LoggingRecordDataAccessor, LoggingRecordData>.Instance.GetAt(this._WrittenRecordCount)) != null; this._WrittenRecordCount++)
                         {
                             uint sizeByByte = record.CsvFormatSize;
 
                             // ファイルサイズ判定
-                            if (archivingLowerLimitFileSize > (archivingSize + sizeByByte))
+                            if (archivingLowerLimitFileSize > (archivingsizeinfo.ArchivingSize + sizeByByte))
                             {
                                 // 取得したデータを記録する（追記モード）
                                 _CreateCurrentLogFile(fullname, record.CsvFormat, true, encoding);
@@ -258,7 +257,7 @@ namespace LoggingFoot.Domain.Service
                                 {
                                     string archiveFileName = CreateArchiveFileName(logfile.ArchiveLogFilename,
                                         lastrecord.LoggingDateTime);
-                                    string archiveFullName = currentpath + archiveFileName;
+                                    string archiveFullName = logfile.ArchiveLogFilepath + archiveFileName;
 
                                     _CreateArchiveLogFile(fullname, archiveFullName);
                                 }
