@@ -255,6 +255,8 @@ namespace LoggingFoot.ViewPackages.VersionWindow.ViewModel
             {
                 view.DataContext = context;
                 this._window = view;
+                // Closing from the title bar only hides, as the close command does, so the next open can show it again.
+                view.Closing += (sender, e) => { if (Application.Current.MainWindow != null) { e.Cancel = true; view.Hide(); } };
 
                 // All about-box text comes from the file version resource of the product binary.
                 FileVersionInfo info = VmViewDefinitions.ProductVersionInfo;
