@@ -10,7 +10,6 @@ using System.Xml.Serialization;
 using LoggingFoot.Domain;
 using LoggingFoot.Domain.Data;
 using LoggingFoot.Domain.Definitions;
-using LoggingFoot.Domain.Definitions.MessageItem;
 using LoggingFoot.Infrastructure;
 using LoggingFoot.Infrastructure.Language;
 using LoggingFoot.ViewPackages;
@@ -46,7 +45,7 @@ namespace LoggingFoot
             // ライセンスチェック処理.
             if (!this._CheckLicenseValidation())
             {
-                SplashScreen splash = new SplashScreen("../ViewPackages/AppImageResources/LoggingFootSplash.png");
+                SplashScreen splash = new SplashScreen("ViewPackages/AppImageResources/LoggingFootSplash.png");
                 splash.Show(true);
             }
 
@@ -95,6 +94,7 @@ namespace LoggingFoot
                     // 起動中の設定に存在するかチェック.
                     if (runinglist.Count(f => f.PortNumber == portnumber) > 0)
                     {
+                        Application.Current.Shutdown();
                         return;
                     }
                 }
@@ -204,7 +204,7 @@ namespace LoggingFoot
             }
         
             // ライセンス：限定期間試用版以上の場合.
-            if (licenseedition >= EnumDefinitions.LicenseEditions.ENTERPRISE_TRIAL_TIME_LIMITED)
+            if (licenseedition >= EnumDefinitions.LicenseEditions.TRIAL07)
             {
                 string trialpathfilename = null;
                 TrialLicenseInfoData trialinfo = null;
