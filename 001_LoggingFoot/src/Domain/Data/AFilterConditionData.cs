@@ -81,24 +81,32 @@ namespace LoggingFoot.Domain.Data
         public void SetData<TYPE>(TYPE data)
         {
             IFilterConditionData src = data as IFilterConditionData;
-            if (src == null)
+            if (src != null)
             {
-                return;
+                CopyCondition(src, this);
             }
+        }
+
+        /// <summary>
+        /// IFilterConditionData の各項目と、両者にあれば背景色・文字色を src から dst へコピーする
+        /// (ドメインデータとフィルタ一覧の行の間で共用)
+        /// </summary>
+        internal static void CopyCondition(IFilterConditionData src, IFilterConditionData dst)
+        {
             foreach (PropertyInfo prop in typeof(IFilterConditionData).GetProperties())
             {
                 if (prop.CanWrite)
                 {
-                    prop.SetValue(this, prop.GetValue(src));
+                    prop.SetValue(dst, prop.GetValue(src));
                 }
             }
             foreach (string name in new string[] { "FilterBackColor", "FilterForeColor" })
             {
                 PropertyInfo srcprop = src.GetType().GetProperty(name);
-                PropertyInfo dstprop = GetType().GetProperty(name);
+                PropertyInfo dstprop = dst.GetType().GetProperty(name);
                 if (srcprop != null && dstprop != null)
                 {
-                    dstprop.SetValue(this, srcprop.GetValue(src));
+                    dstprop.SetValue(dst, srcprop.GetValue(src));
                 }
             }
         }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using System.Runtime.CompilerServices;
 using LoggingFoot.Domain.Data;
 using LoggingFoot.Domain.Definitions;
@@ -121,19 +120,12 @@ namespace LoggingFoot.ViewPackages.Base
         #region Public methods...
 
         /// <summary>
-        /// Copies every settable field of the IFilterConditionData source into this row, each with
-        /// its notification.
+        /// Copies every settable field of the IFilterConditionData source into this row, and the
+        /// two colours when both sides have them, each with its notification.
         /// </summary>
-        public virtual void SetData<TYPE>(TYPE data)
+        public void SetData<TYPE>(TYPE data)
         {
-            var src = (IFilterConditionData)data;
-            foreach (PropertyInfo prop in typeof(IFilterConditionData).GetProperties())
-            {
-                if (prop.CanWrite)
-                {
-                    prop.SetValue(this, prop.GetValue(src));
-                }
-            }
+            AFilterConditionData.CopyCondition((IFilterConditionData)data, this);
         }
 
         #endregion Public methods...

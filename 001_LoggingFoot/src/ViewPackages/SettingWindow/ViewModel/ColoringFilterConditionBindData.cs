@@ -36,19 +36,5 @@ namespace LoggingFoot.ViewPackages.SettingWindow.ViewModel
         public ColoringFilterConditionBindData(FilterColoringConditionData src) : base(src)
         {
         }
-
-        /// <summary>
-        /// Copies the condition fields, and the two colours when the source is a coloring
-        /// condition.
-        /// </summary>
-        public override void SetData<TYPE>(TYPE data)
-        {
-            base.SetData(data);
-            if (data is FilterColoringConditionData src)
-            {
-                FilterBackColor = src.FilterBackColor;
-                FilterForeColor = src.FilterForeColor;
-            }
-        }
     }
 }
