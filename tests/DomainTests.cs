@@ -179,4 +179,26 @@ namespace LoggingFoot.Tests
             Assert.True(one.GetAvarable());
         }
     }
+
+    // The search and bookmark Prev/Next step through the hit Ids; the limit results touch no
+    // accessor (the selection update lies on the matched path only), so the rule is reached directly.
+    public class SearchStepTests
+    {
+        private static (SearchResult, long) Step(ulong startId, SearchDir dir, bool isloop)
+        {
+            MethodInfo rule = typeof(DomainLoggingDataSearcher).GetMethod("_SearchMatchListIndex", BindingFlags.NonPublic | BindingFlags.Instance);
+            var args = new object[] { startId, false, dir, new List<ulong> { 3, 7, 9 }, isloop, null };
+            var result = (SearchResult)rule.Invoke(new DomainLoggingDataSearcher(), args);
+            return (result, (long)args[5]);
+        }
+
+        [Fact]
+        public void StepPastEitherEndGivesThatEndsLimitOrWrapsWhenLooping()
+        {
+            Assert.Equal((SearchResult.NEXTLIMIT, 2L), Step(10, SearchDir.NEXT, false));
+            Assert.Equal((SearchResult.PREVLIMIT, 0L), Step(1, SearchDir.PREV, false));
+            Assert.Equal((SearchResult.MATCHED, 0L), Step(10, SearchDir.NEXT, true));
+            Assert.Equal((SearchResult.MATCHED, 2L), Step(1, SearchDir.PREV, true));
+        }
+    }
 }

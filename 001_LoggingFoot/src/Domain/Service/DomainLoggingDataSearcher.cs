@@ -390,11 +390,11 @@ namespace LoggingFoot.Domain.Service
             // 処理対象一覧数が0を超えている(1回以上一致している)場合
             if (matchCount > 0)
             {
-                // The start index sits just outside the list (-1 for NEXT, Count for PREV), so
-                // when nothing passes the start ID the offset below lands out of range and yields
-                // a limit result.
+                // The start index sits just outside the list on the search side (Count for NEXT,
+                // -1 for PREV), so when nothing passes the start ID the offset below lands out of
+                // range on that side and yields its limit result.
                 Int64 searchmatchfindindex = (searchdir == EnumDefinitions.SearchDir.NEXT)?
-                                                    -1 : matchlist.Count;
+                                                    matchlist.Count : -1;
 
                     // 次方向で開始位置以降の最初の一致Index
                 if (searchdir == EnumDefinitions.SearchDir.NEXT)
@@ -506,9 +506,9 @@ namespace LoggingFoot.Domain.Service
 
             logdata.ForEach(record => {
                 List<string> inclist = new List<string>();
-                // Process name and process ID are stored in the settings but never added here, so
-                // those switches have no effect on the search.
                 if (include.HostNameColumnInclude)          {inclist.Add(record.HostName);}
+                if (include.ProcessNameColumnInclude)       {inclist.Add(record.ProcessName);}
+                if (include.ProcessIdColumnInclude)         {inclist.Add(record.ProcessId);}
                 if (include.DateTimeColumnInclude)          {inclist.Add(record.LoggingDateTime);}
                 if (include.CallerPathColumnInclude)        {inclist.Add(record.CallerPath);}
                 if (include.CategoryColumnInclude)          {inclist.Add(record.LoggingCategory);}
