@@ -229,15 +229,15 @@ namespace LoggingFoot.Domain.Service
                 var visibles = data.VisibilityConditionData.FilterConditionDataList;
                 AMultiDataAccessor<FilterVisibilityConditionDataAccessor, FilterVisibilityConditionData>.Instance.UpdateData(visibles, true);
 
-                // BookMarkStates Update
-                ASingleDataAccessor<BookMarkStateDataAccessor, BookMarkStateData>.Instance.Update();
-
                 // Log State Update
                 LoggingFoot.Domain.Definitions.EnumDefinitions.LoggingStates state = DomainUtility.GetFileReadLoggingState();
                 ASingleDataAccessor<CurrentLoggingStateDataAccessor, LoggingStateData>.Instance.UpdateData(new LoggingStateData(state), true);
 
                 // 読み込んだデータの MainWindow 投入
                 _UpdateLoggingOrg(data.LoggingViewListSource);
+
+                // BookMarkStates Update (counted from the rows just put in the view)
+                ASingleDataAccessor<BookMarkStateDataAccessor, BookMarkStateData>.Instance.Update();
 
             }
             else
@@ -356,12 +356,6 @@ namespace LoggingFoot.Domain.Service
                                      backcolor, forecolor, visibility)
                     );
                 }
-                // If a batch ends while a message is still open, the whole read is reported as
-                // failed. The records already added stay in the view store.
-                if (!moreline)
-                {
-                    return false;
-                }
                 var endid = AMultiDataAccessor<LoggingViewDataAccessor, LoggingViewData>.Instance.GetLast().Id;
                 // Only this batch's records, found by Id range, go to the archive. The archive is
                 // then pushed back to the view, so filtering can be reapplied from it.
@@ -376,6 +370,12 @@ namespace LoggingFoot.Domain.Service
                 ASingleDataAccessor<ProgressStatusDataAccessor, ProgressStatusData>.Instance.UpdateData(new ProgressStatusData(50), true);
 
                 idx += size;
+            }
+            // A message still open after the last line fails the whole read. The records already
+            // added stay in the view store.
+            if (!moreline)
+            {
+                return false;
             }
 
             // 最終LOGIDを更新

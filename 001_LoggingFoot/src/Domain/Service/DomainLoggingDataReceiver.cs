@@ -389,18 +389,17 @@ namespace LoggingFoot.Domain.Service
             if ((split.Length > 2) && split[1].Equals(ConstDefinitions.CATEGORY_SETTING_CUSTOM))
             {
                 string[] categories = split[2].Split(',');
-                if (categories.Length > 0)
+                // 設定するカテゴリのバック作成
+                List<string> categoryDatas = new List<string>();
+                Array.ForEach(categories, item =>
                 {
-                    // 設定するカテゴリのバック作成
-                    List<string> categoryDatas = new List<string>();
-                    Array.ForEach(categories, item =>
+                    if (!string.IsNullOrEmpty(item))
                     {
-                        if (!string.IsNullOrEmpty(item))
-                        {
-                            categoryDatas.Add(item);
-                        }
-                    });
-
+                        categoryDatas.Add(item);
+                    }
+                });
+                if (categoryDatas.Count > 0)
+                {
                     // 設定画面とログ設定画面に表示されるリストのソースタイプ設定
                     ASingleDataAccessor<CategorySettingDataAccessor, CategorySettingData>.Instance.GetData().SourceType = CategorySourceType.PROGRAM;
 

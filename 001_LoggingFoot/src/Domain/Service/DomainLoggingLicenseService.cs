@@ -209,7 +209,10 @@ namespace LoggingFoot.Domain.Service
                                     if( remaingdays < 0 ) remaingdays = 0;
                                     LicenseEncryptor.WriteValidityPeriodFile( fullname1, product, version, productid, licensekey, datetime, nowdate.ToString(fmt), nowdate.ToString(fmt), remaingdays );
                                 }
-                                remaingdays = period;
+                                else
+                                {
+                                    remaingdays = period;
+                                }
                             }
                         }
                     }

@@ -5,7 +5,6 @@ using System.Resources;
 using System.Threading;
 using System.Globalization;
 using System.Windows.Threading;
-using System.Reflection;
 
 namespace LoggingFoot.Infrastructure.Language
 {

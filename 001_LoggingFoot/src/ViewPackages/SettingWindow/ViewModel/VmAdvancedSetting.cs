@@ -410,6 +410,7 @@ namespace LoggingFoot.ViewPackages.SettingWindow.ViewModel
         private void _UpdateView(CategorySettingDataAccessor dda)
         {
             CategorySettingData domaindata = dda.GetData();
+            CatFilePathName = domaindata.CatFileName;
 
             CategorySourceTypeData select = CategorySourceTypeList.FirstOrDefault(f => (f.SourceType == domaindata.SourceType));
             if (select != null)
