@@ -60,6 +60,19 @@ namespace LoggingFoot.Tests
             Assert.Null(categories.GetAt(-1));
             Assert.Equal("MINE", categories.Find(c => c.DefineType == CategoryDefineTypes.USERDEF).Category);
         }
+
+        [Fact]
+        public void AsyncUpdateReachesEverySubscriber()
+        {
+            var connection = new ConnectionSettingDataAccessor();
+            using (var reached = new System.Threading.CountdownEvent(2))
+            {
+                connection.DataChanged += _ => reached.Signal();
+                connection.DataChanged += _ => reached.Signal();
+                connection.UpdateAsync();
+                Assert.True(reached.Wait(5000));
+            }
+        }
     }
 
     // The settings window closes on any settings result (VmSettingWindow), so opening a page must
@@ -81,6 +94,7 @@ namespace LoggingFoot.Tests
             var results = new SettingResultDataAccessor();
             results.Init();
             var setting = new CategorySettingDataAccessor();
+            setting.Init(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar);
             new CategorySourceDataAccessor();
             new LoggingCategoryDataAccessor();
             var answered = new List<SettingResult>();
@@ -95,6 +109,12 @@ namespace LoggingFoot.Tests
 
             Execute(service, new AdvancedSettingParam(SettingCommand.CANCEL));
             Assert.Equal(new[] { SettingResult.CANCELED }, answered);
+
+            // Saving a new source and category file publishes the category setting.
+            Execute(service, new AdvancedSettingParam(CategorySourceType.CATFILE, "cats.txt", new List<string> { "A" }));
+            Assert.Equal(2, republished);
+            Assert.Equal((CategorySourceType.CATFILE, "cats.txt"), (setting.GetData().SourceType, setting.GetData().CatFileName));
+            Assert.Equal(new[] { SettingResult.CANCELED, SettingResult.SAVED }, answered);
         }
     }
 
@@ -177,6 +197,29 @@ namespace LoggingFoot.Tests
             Assert.True(Match(FilterMatchingCondition.PARTIAL_MATCH, hour, record));
             Assert.False(new FilterVisibilityConditionData(4).GetAvarable());
             Assert.True(one.GetAvarable());
+        }
+    }
+
+    // A new advanced-search pane takes the lowest free number and its place in the pane list.
+    public class AdvancedSearchPaneTests
+    {
+        private static int[] AddPane(params int[] panes)
+        {
+            var accessor = new AdvancedSearchPaneDataAccessor();
+            accessor.UpdateData(panes.Select(no => new AdvancedSearchPaneData(no, AdvancedSearchTabItemTypes.ADDED)).ToList(), false);
+            new AdvancedSearchAddedPaneAccessor().Init();
+            MethodInfo branch = typeof(DomainLoggingDataSearcher).GetMethod("_Execute", BindingFlags.NonPublic | BindingFlags.Instance,
+                null, new[] { typeof(AdvancedSearchAdditionPaneParam) }, null);
+            branch.Invoke(new DomainLoggingDataSearcher(), new object[] { new AdvancedSearchAdditionPaneParam() });
+            return accessor.GetAll().Select(p => p.PaneNo).ToArray();
+        }
+
+        [Fact]
+        public void NewPaneFillsTheFirstGapOrGoesLast()
+        {
+            Assert.Equal(new[] { 1, 2, 3, 4, 11 }, AddPane(1, 2, 3, 11));
+            Assert.Equal(new[] { 1, 2, 3, 4 }, AddPane(1, 2, 3));
+            Assert.Equal(new[] { 1 }, AddPane());
         }
     }
 

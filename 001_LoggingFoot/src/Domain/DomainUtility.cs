@@ -886,7 +886,7 @@ namespace LoggingFoot.Domain
             bool _success = false;
             // ファイル操作
             uint _access = appendflag ? FILE_APPEND_DATA : GENERIC_WRITE;
-            uint _creation = appendflag ? OPEN_ALWAYS : OPEN_ALWAYS;
+            uint _creation = appendflag ? OPEN_ALWAYS : CREATE_ALWAYS;
             SafeFileHandle _handle = CreateFile(filename, _access, FILE_SHARE_WRITE, IntPtr.Zero, _creation, FILE_ATTRIBUTE_NORMAL, IntPtr.Zero);
             if (_handle != null)
             {
@@ -960,6 +960,10 @@ namespace LoggingFoot.Domain
         /// 作成オプション:生成
         /// </summary>
         private const uint OPEN_ALWAYS = 4;
+        /// <summary>
+        /// 作成オプション:上書き
+        /// </summary>
+        private const uint CREATE_ALWAYS = 2;
         /// <summary>
         /// 共有モード:読込
         /// </summary>

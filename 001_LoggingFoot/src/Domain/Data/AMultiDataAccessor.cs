@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading;
 
 namespace LoggingFoot.Domain.Data
 {
@@ -45,9 +46,11 @@ namespace LoggingFoot.Domain.Data
         /// </summary>
         public void UpdateAsync()
         {
-            if (this.DataChanged != null)
+            Action<IDomainDataAccessor> handlers = this.DataChanged;
+            if (handlers != null)
             {
-                this.DataChanged.BeginInvoke((dynamic)this, null, null);
+                // 全ハンドラをプールスレッドで順に実行
+                ThreadPool.QueueUserWorkItem(state => handlers.Invoke((dynamic)this));
             }
         }
 

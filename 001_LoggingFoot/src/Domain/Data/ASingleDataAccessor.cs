@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 
 namespace LoggingFoot.Domain.Data
 {
@@ -57,6 +58,11 @@ namespace LoggingFoot.Domain.Data
                     });
                 }
             }
+            else
+            {
+                // まだデータが無い場合はそのまま保持
+                this.SetData(data);
+            }
 
             if (isupdate)
             {
@@ -85,12 +91,12 @@ namespace LoggingFoot.Domain.Data
         /// </summary>
         public void UpdateAsync()
         {
-            if (this.DataChanged != null)
+            Action<IDomainDataAccessor> handlers = this.DataChanged;
+            if (handlers != null)
             {
-                // BeginInvoke runs the handlers on a pool thread, so they must not touch the UI
-                // directly. It works only while there is a single subscriber, because a multicast
-                // delegate rejects BeginInvoke.
-                this.DataChanged.BeginInvoke((dynamic)this, null, null);
+                // Every handler runs, one after another, on a pool thread, so they must not touch
+                // the UI directly. An exception from a handler is not swallowed.
+                ThreadPool.QueueUserWorkItem(state => handlers.Invoke((dynamic)this));
             }
         }
 

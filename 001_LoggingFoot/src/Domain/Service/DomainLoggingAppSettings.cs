@@ -211,6 +211,7 @@ namespace LoggingFoot.Domain.Service
                 Data.CategorySettingData lCategorySettingData = Data.ASingleDataAccessor<Data.CategorySettingDataAccessor, Data.CategorySettingData>.Instance.GetData();
                 lCategorySettingData.CatFileName= param.CatFileName ;
                 lCategorySettingData.SourceType = param.SourceType;
+                Data.ASingleDataAccessor<Data.CategorySettingDataAccessor, Data.CategorySettingData>.Instance.UpdateData(lCategorySettingData, true);
 
                 // カスタムカテゴリ情報更新
                 Data.AMultiDataAccessor<Data.LoggingCategoryDataAccessor, Data.LoggingCategoryData>.Instance.UpdateData(param.AdvancedCategoryList);

@@ -356,9 +356,11 @@ namespace LoggingFoot.Domain.Service
                                      backcolor, forecolor, visibility)
                     );
                 }
-                var endid = AMultiDataAccessor<LoggingViewDataAccessor, LoggingViewData>.Instance.GetLast().Id;
-                // Only this batch's records, found by Id range, go to the archive. The archive is
-                // then pushed back to the view, so filtering can be reapplied from it.
+                var endid = AMultiDataAccessor<LoggingViewDataAccessor, LoggingViewData>.Instance.GetLast() == null ?
+                            0 : AMultiDataAccessor<LoggingViewDataAccessor, LoggingViewData>.Instance.GetLast().Id;
+                // Only this batch's records, found by Id range, go to the archive (none when the
+                // batch kept no record). The archive is then pushed back to the view, so
+                // filtering can be reapplied from it.
                 var viewlist = AMultiDataAccessor<LoggingViewDataAccessor, LoggingViewData>.Instance.FindAll(f => f.Id >= startid && f.Id <= endid);
                 AMultiDataAccessor<LoggingArchiveDataAccessor, LoggingViewData>.Instance.Replace(viewlist);
 
@@ -379,7 +381,8 @@ namespace LoggingFoot.Domain.Service
             }
 
             // 最終LOGIDを更新
-            int lastid = (int)AMultiDataAccessor<LoggingViewDataAccessor, LoggingViewData>.Instance.GetLast().Id + 1;
+            int lastid = AMultiDataAccessor<LoggingViewDataAccessor, LoggingViewData>.Instance.GetLast() == null ?
+                         0 : (int)AMultiDataAccessor<LoggingViewDataAccessor, LoggingViewData>.Instance.GetLast().Id + 1;
 			ASingleDataAccessor<LoggingFileReadResultDataAccessor, LoggingFileReadResultData>.Instance.UpdateData(new LoggingFileReadResultData(null, lastid, false), true);
             return true;
         }

@@ -223,17 +223,17 @@ namespace LoggingFoot.Domain.Service
             List<AdvancedSearchPaneData> panelist = AMultiDataAccessor<AdvancedSearchPaneDataAccessor, AdvancedSearchPaneData>.Instance.GetAll();
 
             // 新規用ページ番号とペイン情報Index
-            int newpageno = 0;
+            int newpageno = 1;
             // Finds the lowest pane number with a gap, numbering from 1. Example: panes 1,2,4 give
-            // new number 3 inserted at index 2. Panes 1,2,3 give 4 appended at the end.
+            // new number 3 inserted at index 2. Panes 1,2,3 give 4 appended at the end, and no
+            // panes give 1.
             int addedindex= 0;
             int paneCount = panelist.Count;
             
             for (int i = 0; i < paneCount; i++)
             {
                 addedindex = i + 1;
-                // This assumes GetAll returns panes sorted by PaneNo. With an empty list,
-                // addedindex stays 0, so the Insert index is -1.
+                // This assumes GetAll returns panes sorted by PaneNo.
                 if (panelist[i].PaneNo != addedindex)
                 {
                     newpageno = addedindex;
@@ -246,7 +246,7 @@ namespace LoggingFoot.Domain.Service
             AdvancedSearchPaneData addedpane = new AdvancedSearchPaneData(newpageno, EnumDefinitions.AdvancedSearchTabItemTypes.ADDED);
 
             // ペイン情報に新規ページ情報を挿入
-            panelist.Insert(addedindex - 1, addedpane);
+            panelist.Insert(newpageno - 1, addedpane);
 
             // UI通知
             ASingleDataAccessor<AdvancedSearchAddedPaneAccessor, AdvancedSearchPaneData>.Instance.UpdateData(addedpane);

@@ -379,7 +379,7 @@ namespace LoggingFoot.Domain.Service
                 using( var zip = ZipFile.Open( param.FullName, ZipArchiveMode.Update ) )
                 {
                     accessorlst.ForEach( f => zip.CreateEntryFromFile( setupfolder + f.FileName, f.FileName ) );
-                    zip.CreateEntryFromFile( licensefullname, licensefilename );
+                    if( !string.IsNullOrEmpty( licensefullname ) ) zip.CreateEntryFromFile( licensefullname, licensefilename );
                     if( !string.IsNullOrEmpty( validfilename ) ) zip.CreateEntryFromFile( validfullname, validfilename );
                 }
             }

@@ -104,8 +104,7 @@ namespace LoggingFoot.ViewPackages.SearchWindow.ViewModel
         // リストビューで選択された複数の項目
         public System.Collections.IList ResultViewListSelectedItems
         {
-            // This reads the live selection from the ListView, so it depends on ResultViewList
-            // having been assigned.
+            // This reads the live selection from the ListView that the full constructor builds.
             get => ResultViewList.SelectedItems;
         }
 
@@ -398,7 +397,8 @@ namespace LoggingFoot.ViewPackages.SearchWindow.ViewModel
             _styleList = stylelist;
             // The list view must be created before the width assignments below. Until then the
             // column fields are null and every width setter does nothing.
-            SearchResultTabItemContent.Children.Add(_CreateResultListView());
+            ResultViewList = _CreateResultListView();
+            SearchResultTabItemContent.Children.Add(ResultViewList);
             // The ListView's ItemsSource binds by property path, so it can be created before this
             // collection is assigned.
             ResultViewListSource = new ObservableCollection<LoggingViewData>();

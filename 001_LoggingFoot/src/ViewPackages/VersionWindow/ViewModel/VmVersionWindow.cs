@@ -288,9 +288,9 @@ namespace LoggingFoot.ViewPackages.VersionWindow.ViewModel
             // ViewEngin에서 여러 윈도우가 하나의 Source를 공유하는 경우 RootPath가 중복될 경우가 있으며         
             // 이 경우 DataContext를 확인한 후 처리해줘야 한다.
             VmViewController context = this._window.DataContext as VmViewController;
-            // The binding root is the name of the SearchWindow property, taken through the
+            // The binding root is the name of the VersionWindow property, taken through the
             // DataContext. This applies when several windows share one source.
-            return _GetPropertyName<ViewModelBase>(() => context.SearchWindow);
+            return _GetPropertyName<ViewModelBase>(() => context.VersionWindow);
         }
 
         public override void UpdateUILanguage()
