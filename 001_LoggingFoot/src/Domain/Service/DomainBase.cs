@@ -52,10 +52,7 @@ namespace LoggingFoot.Domain.Service
         /// </summary>
         protected void _UpdateStatus(IDomainStatus status)
         {
-            if (DomainStatusChanged != null)
-            {
-                DomainStatusChanged(status);
-            }
+            DomainStatusChanged?.Invoke(status);
         }
 
         abstract protected void _ExecuteDomain<PARAM>(PARAM param) where PARAM : class;

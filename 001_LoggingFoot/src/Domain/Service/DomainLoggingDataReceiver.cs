@@ -64,6 +64,7 @@ namespace LoggingFoot.Domain.Service
             {
                 // ログ受信キュー処理スレッド生成
                 var thread = new Thread(this._RunLoggingDataProcessing);
+                this._IsRunning = true;
                 thread.Start();
 
                 state = LoggingStates.LOGGING;
@@ -161,14 +162,13 @@ namespace LoggingFoot.Domain.Service
             Encoding encoding = logfile.WriteEncoding;
             LoggingMessageQueingData queing = ASingleDataAccessor<LoggingMessageQueingDataAccessor, LoggingMessageQueingData>.Instance.GetData();
 
-            this._IsRunning = true;
             while (this._IsRunning)
             {
                 FTCORE_RECEIVED_DATA data;
                 lock (this._loggingQueue)
                 {
-                    // 受信キューにデータがない場合は待機
-                    if (this._loggingQueue.Count == 0)
+                    // 受信キューにデータがない場合は待機(停止要求済みなら待たない)
+                    if (this._loggingQueue.Count == 0 && this._IsRunning)
                     {
                         Monitor.Wait(this._loggingQueue);
                     }

@@ -153,10 +153,9 @@ namespace LoggingFoot.ViewPackages.MainWindow.ViewModel
       int count = _circleShapeList.Count;
 
       _circleIndex++;
-      // Index 0 is skipped after wrap-around, so the ring cycles through offsets 1..count-1 only;
-      // with one circle the index stays at 1 and every tick sets the same opacity.
+      // After wrap-around the ring starts again at offset 0, so it cycles through all offsets.
       if (_circleIndex >= count)
-        _circleIndex = 1;
+        _circleIndex = 0;
 
       double interval = 360.0 / count;
       for (int index = 0; index < count; index++)

@@ -599,7 +599,8 @@ namespace LoggingFoot.ViewPackages.SearchWindow.ViewModel
         public ICommand WindowOpenCommandRegister => new CommandHandler(_WindowOpenCommandHandler);
         private void _WindowOpenCommandHandler(object parameter)
         {
-            // Windowが閉じられた場合のハンドラ
+            // Windowが閉じられた場合のハンドラ(再オープン時に重ねて登録しない)
+            _window.Closing -= new CancelEventHandler(_OnWindowClosing);
             _window.Closing += new CancelEventHandler(_OnWindowClosing);
 
             // Tab headers and columns are refreshed on every open because the UI language may have
