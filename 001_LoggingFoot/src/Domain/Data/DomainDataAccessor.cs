@@ -424,12 +424,12 @@ namespace LoggingFoot.Domain.Data
             // NON is filtered out of the input because it is re-added below as BUILTIN. Without
             // this step it would appear twice, once as USERDEF. Other duplicates in the input are
             // kept as they are, and a null element would throw here.
-            List<string> sorted = categories.FindAll(f => !f.Equals(ConstDefinitions.LOGGING_CATEGORY_NON));
+            List<string> userCategories = categories.FindAll(f => !f.Equals(ConstDefinitions.LOGGING_CATEGORY_NON));
 
             AddData(new LoggingCategoryData(ConstDefinitions.LOGGING_CATEGORY_NON,
                                         CategoryDefineTypes.BUILTIN));
             // The input order is preserved, and every remaining name is typed USERDEF.
-            sorted.ForEach(item => DomainData.Add(new LoggingCategoryData(item, CategoryDefineTypes.USERDEF)));
+            userCategories.ForEach(item => DomainData.Add(new LoggingCategoryData(item, CategoryDefineTypes.USERDEF)));
             // The internal categories are always appended from the enum, so they cannot be removed
             // through the input list.
             Array.ForEach(Enum.GetNames(typeof(SharedDefinition.InternalCategory)),

@@ -86,11 +86,11 @@ namespace LoggingFoot.Domain.Data
             });
 
             // 各アクセサの変更通知を登録
-            _literalDataList.ForEach(action => action.DataChanged += _UpdateDomainData);
+            _literalDataList.ForEach(accessor => accessor.DataChanged += _UpdateDomainData);
             // Every accessor's change event is routed through this one handler, so subscribers
             // only need DomainDataChanged.
-            _persistentDataList.ForEach(action => action.DataChanged += _UpdateDomainData);
-            _volatileDataList.ForEach(action => action.DataChanged += _UpdateDomainData);
+            _persistentDataList.ForEach(accessor => accessor.DataChanged += _UpdateDomainData);
+            _volatileDataList.ForEach(accessor => accessor.DataChanged += _UpdateDomainData);
         }
 
         /// <summary>
@@ -125,16 +125,16 @@ namespace LoggingFoot.Domain.Data
             }
 
             // 各アクセサ初期化
-            _literalDataList.ForEach(action => action.Init());
+            _literalDataList.ForEach(accessor => accessor.Init());
             // Literal and persistent accessors are initialised before volatile ones. All Init
             // calls finish before any InitUpdate runs.
-            _persistentDataList.ForEach(action => action.Init(path));
-            _volatileDataList.ForEach(action => action.Init());
+            _persistentDataList.ForEach(accessor => accessor.Init(path));
+            _volatileDataList.ForEach(accessor => accessor.Init());
 
             // 初回更新
-            _literalDataList.ForEach(action => action.InitUpdate());
+            _literalDataList.ForEach(accessor => accessor.InitUpdate());
             // Volatile accessors get no first update; their data exists only after Init.
-            _persistentDataList.ForEach(action => action.InitUpdate());
+            _persistentDataList.ForEach(accessor => accessor.InitUpdate());
         }
 
         /// <summary>
@@ -148,9 +148,9 @@ namespace LoggingFoot.Domain.Data
             }
 
             // 各アクセサ終了
-            _volatileDataList.ForEach(action => action.Exit());
-            _literalDataList.ForEach(action => action.Exit());
-            _persistentDataList.ForEach(action => action.Exit(path));
+            _volatileDataList.ForEach(accessor => accessor.Exit());
+            _literalDataList.ForEach(accessor => accessor.Exit());
+            _persistentDataList.ForEach(accessor => accessor.Exit(path));
         }
 
         #endregion
