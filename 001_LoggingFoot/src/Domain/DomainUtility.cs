@@ -689,13 +689,13 @@ namespace LoggingFoot.Domain
         /// </summary>
         private static bool? _IsMatchSeverity(AFilterConditionData condition, string logSeverity)
         {
-            bool? _result_category = null;
+            bool? _result_severity = null;
             // This uses the same rule as category: an empty value or the "none" sentinel leaves
             // severity out of matching.
-            if (String.IsNullOrEmpty(condition.FilterSeverity)) return _result_category;
-            if (condition.FilterSeverity.Equals(ConstDefinitions.LOGGING_SEVERITY_NON)) return _result_category;
-            _result_category = (condition.FilterSeverity == logSeverity);
-            return _result_category;
+            if (String.IsNullOrEmpty(condition.FilterSeverity)) return _result_severity;
+            if (condition.FilterSeverity.Equals(ConstDefinitions.LOGGING_SEVERITY_NON)) return _result_severity;
+            _result_severity = (condition.FilterSeverity == logSeverity);
+            return _result_severity;
         }
         /// <summary>
         /// AdvancedFilterData
@@ -827,8 +827,8 @@ namespace LoggingFoot.Domain
         public static string GetHashString(string input)
         {
             byte[] data = Encoding.UTF8.GetBytes(input);
-            SHA1 shA1 = SHA1.Create();
-            byte[] hash = shA1.ComputeHash(data);
+            SHA1 sha1 = SHA1.Create();
+            byte[] hash = sha1.ComputeHash(data);
             // The raw hash bytes are decoded as UTF-8. Invalid sequences become replacement
             // characters, so distinct inputs can produce the same string. The result works only as
             // an opaque tag, not as a reversible digest.

@@ -237,29 +237,29 @@ namespace LoggingFoot.Domain.Definitions
         /// </summary>
         public static List<string> GetLoggingCategory()
         {
-            var list0 = LoggingCategoryDataAccessor.Instance.GetAll();
-            var list1 = new List<string>();
-            list0.ForEach(item =>
+            var categories = LoggingCategoryDataAccessor.Instance.GetAll();
+            var names = new List<string>();
+            categories.ForEach(item =>
             {
                 if (item.DefineType != EnumDefinitions.CategoryDefineTypes.INTERNAL)
                 {
-                    list1.Add(item.Category);
+                    names.Add(item.Category);
                 }
             });
 
-            return list1;
+            return names;
         }
 
         public static List<string> GetLoggingSeverity()
         {
-            var list0 = LoggingSeverityDataAccessor.Instance.GetAll();
-            var list1 = new List<string>();
-            list0.ForEach(item =>
+            var severities = LoggingSeverityDataAccessor.Instance.GetAll();
+            var names = new List<string>();
+            severities.ForEach(item =>
             {
-                list1.Add(item.Severity);
+                names.Add(item.Severity);
             });
 
-            return list1;
+            return names;
         }
 
         /// <summary>
@@ -350,8 +350,7 @@ namespace LoggingFoot.Domain.Definitions
             int terminate_index = csv.IndexOf(ConstDefinitions.LOGGING_FILE_MESSAGE_SEPARATOR_R, 0);
             terminate = terminate_index >= 0;
             int last = terminate ? terminate_index : csv.Length;
-            string message = csv.Substring(0, last);
-            return message;
+            return csv.Substring(0, last);
         }
 
         private static string _GetContent(string csv, int offset)
@@ -379,8 +378,7 @@ namespace LoggingFoot.Domain.Definitions
             terminate = r >= 0;
             int last = terminate ? r : csv.Length;
             // Skips the two-character opening of the message: the bracket and the quote.
-            string message = csv.Substring(l + 2, last - (l + 2)); //  [”メッセージ  など
-            return message;
+            return csv.Substring(l + 2, last - (l + 2)); //  [”メッセージ  など
         }
     }
 
