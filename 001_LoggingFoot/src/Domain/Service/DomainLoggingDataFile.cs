@@ -154,11 +154,11 @@ namespace LoggingFoot.Domain.Service
 			{
 				condition.Add(setting);
 			}
-			List<FilterColoringConditionFileData> visibility = new List<FilterColoringConditionFileData>();
+			List<FilterColoringConditionFileData> coloring = new List<FilterColoringConditionFileData>();
 			// Same one-element list shape as the visibility export.
-			visibility.Add(new FilterColoringConditionFileData(match, token, condition));
+			coloring.Add(new FilterColoringConditionFileData(match, token, condition));
 
-			if (!_ExportFilterCondition<FilterColoringConditionFileData>(param.FullName, visibility))
+			if (!_ExportFilterCondition<FilterColoringConditionFileData>(param.FullName, coloring))
 			{
 				var msg = string.Format("Failed to export \"{0}\"", param.FullName);
 				ASingleDataAccessor<ErrorInfoDataAccessor, ErrorInfoData>.Instance.UpdateData(new ErrorInfoData("VmSettingWindow", EnumDefinitions.ErrorLevels.ERROR, msg), true);
@@ -269,7 +269,7 @@ namespace LoggingFoot.Domain.Service
             string datetime = null, processname = null, processid = null, hostname = null, callerpath = null, category = null, severity = null, message = null;
             StringBuilder worklog = new StringBuilder();
 
-            var moreline = true;
+            var terminate = true;
             // Batch size shrinks as a share of the file as files grow. 15000 lines give batches of
             // 9000 and 6000. 50000 lines give 20000, 20000 and 10000. 400000 lines give six
             // batches of 60000 and one of 40000.
@@ -288,12 +288,12 @@ namespace LoggingFoot.Domain.Service
                               0 : AMultiDataAccessor<LoggingViewDataAccessor, LoggingViewData>.Instance.GetLast().Id + 1;
                 foreach (var line in linebuffer)
                 {
-                    // moreline carries across lines and across batches. True means the next line
+                    // terminate carries across lines and across batches. True means the next line
                     // starts a new record. False means the next line continues the message of the
                     // current record.
-                    if (moreline)
+                    if (terminate)
                     {
-                        if (!SharedDefinition.ConvertFromCsv(line, ref hostname, ref processname, ref processid, ref datetime, ref callerpath, ref category, ref severity, ref message, ref moreline))
+                        if (!SharedDefinition.ConvertFromCsv(line, ref hostname, ref processname, ref processid, ref datetime, ref callerpath, ref category, ref severity, ref message, ref terminate))
                         {
                             return false;
                         }
@@ -302,7 +302,7 @@ namespace LoggingFoot.Domain.Service
                             // A record whose message continues on the following lines is not
                             // stored yet. Its first part waits in worklog until the closing line
                             // arrives.
-                            if (!moreline)
+                            if (!terminate)
                             {
                                 worklog.Append(message);
                                 continue;
@@ -315,8 +315,8 @@ namespace LoggingFoot.Domain.Service
                         // inside a message are already gone, because the read step drops empty
                         // strings.
                         worklog.Append(Environment.NewLine);
-                        worklog.Append(SharedDefinition.ConvertFromCsvMultiLineMessage(line, ref moreline));
-                        if (!moreline)
+                        worklog.Append(SharedDefinition.ConvertFromCsvMultiLineMessage(line, ref terminate));
+                        if (!terminate)
                             continue;
 
                         // The joined message replaces the one from the first line. The other
@@ -375,7 +375,7 @@ namespace LoggingFoot.Domain.Service
             }
             // A message still open after the last line fails the whole read. The records already
             // added stay in the view store.
-            if (!moreline)
+            if (!terminate)
             {
                 return false;
             }
@@ -396,18 +396,18 @@ namespace LoggingFoot.Domain.Service
 
             string datetime = null, processname = null, processid = null, hostname = null, callerpath = null, category = null, severity = null, message = null;
             StringBuilder worklog = new StringBuilder();
-            var moreline = true;
+            var terminate = true;
             foreach (var line in csvlines)
             {
-                if (moreline)
+                if (terminate)
                 {
-                    if (!SharedDefinition.ConvertFromCsv(line, ref hostname, ref processname, ref processid, ref datetime, ref callerpath, ref category, ref severity, ref message, ref moreline))
+                    if (!SharedDefinition.ConvertFromCsv(line, ref hostname, ref processname, ref processid, ref datetime, ref callerpath, ref category, ref severity, ref message, ref terminate))
                     {
                         return false;
                     }
                     else
                     {
-                        if (!moreline)
+                        if (!terminate)
                         {
                             worklog.Append(message);
                             continue;
@@ -417,8 +417,8 @@ namespace LoggingFoot.Domain.Service
                 else
                 {
                     worklog.Append(Environment.NewLine);
-                    worklog.Append(SharedDefinition.ConvertFromCsvMultiLineMessage(line, ref moreline));
-                    if (!moreline)
+                    worklog.Append(SharedDefinition.ConvertFromCsvMultiLineMessage(line, ref terminate));
+                    if (!terminate)
                         continue;
 
                     message = worklog.ToString();
@@ -450,7 +450,7 @@ namespace LoggingFoot.Domain.Service
                                  backcolor, forecolor, visibility)
                 );
             }
-            if (!moreline)
+            if (!terminate)
             {
                 return false;
             }
@@ -690,7 +690,6 @@ namespace LoggingFoot.Domain.Service
 
 		private bool _ExportFilterCondition<TYPE>(string fullname, List<TYPE> domainlist) where TYPE : class
 		{
-            var className = this.GetType().Name;
             try
             {
                 XmlSerializerNamespaces ns = new XmlSerializerNamespaces();

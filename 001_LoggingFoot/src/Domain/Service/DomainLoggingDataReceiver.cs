@@ -114,7 +114,7 @@ namespace LoggingFoot.Domain.Service
             if (File.Exists(currentFullname))
             {
                 // 現在のログファイル名をアーカイブファイル名に変更する
-                string now = DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss.ffffff");
+                string now = DateTime.Now.ToString(DATE_FORMAT);
                 string archiveFileName = CreateArchiveFileName(archiveName, now);
                 string archiveFullName = archivepath + archiveFileName;
 
@@ -148,7 +148,7 @@ namespace LoggingFoot.Domain.Service
 
                 AMultiDataAccessor<LoggingViewDataAccessor, LoggingViewData>.Instance.UpdateData(new LoggingViewData(
                     string.Empty, string.Empty, string.Empty,
-                    DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss.ffffff"),
+                    DateTime.Now.ToString(DATE_FORMAT),
                     prefix,
                     InternalCategory._LOG_.ToString(),
                     InternalSeverity._ERR_.ToString(),
@@ -288,7 +288,7 @@ namespace LoggingFoot.Domain.Service
 
                 AMultiDataAccessor<LoggingViewDataAccessor, LoggingViewData>.Instance.UpdateData(new LoggingViewData(
                     string.Empty, string.Empty, string.Empty,
-                    DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss.ffffff"),
+                    DateTime.Now.ToString(DATE_FORMAT),
                     name,
                     InternalCategory._LOG_.ToString(),
                     InternalSeverity._ERR_.ToString(),
@@ -301,7 +301,7 @@ namespace LoggingFoot.Domain.Service
             // 送信されてきたメッセージ配信元の情報を取得
             string host = data.HostName;
             string processname = data.ProcessName;
-            string processpath = data.ProcessId.ToString();
+            string processid = data.ProcessId.ToString();
 
             // 受信メッセージをレコード単位に分割
             string[] records = data.Message.Split(new string[] { "\nMSG", "MSG\n" }, StringSplitOptions.RemoveEmptyEntries);
@@ -311,13 +311,13 @@ namespace LoggingFoot.Domain.Service
 
                 string csv_3_loggingDateTime = split.Length > 0 ? split[0] : string.Empty;
                 string csv_4_callerPath = split.Length > 1 ? split[1] : string.Empty;
-                string csv_5_language = split.Length > 2 ? split[2] : string.Empty;
+                string csv_5_loggingCategory = split.Length > 2 ? split[2] : string.Empty;
                 string csv_6_loggingSeverity = split.Length > 3 ? split[3] : string.Empty;
                 string csv_7_loggingMessage = split.Length > 4 ? split[4] : string.Empty;
 
                 // ロギングレコードの生成
-                LoggingRecordData record = new LoggingRecordData(host, processname, processpath,
-                    csv_3_loggingDateTime, csv_4_callerPath, csv_5_language,
+                LoggingRecordData record = new LoggingRecordData(host, processname, processid,
+                    csv_3_loggingDateTime, csv_4_callerPath, csv_5_loggingCategory,
                     csv_6_loggingSeverity, csv_7_loggingMessage);
 
                 this._UpdateLoggingRecord(record);
@@ -331,11 +331,11 @@ namespace LoggingFoot.Domain.Service
             // 送信されてきたメッセージ配信元の情報を取得
             string host = data.HostName;
             string processname = data.ProcessName;
-            string processpath = data.ProcessId.ToString();
+            string processid = data.ProcessId.ToString();
 
-            string now = DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss.ffffff");
+            string now = DateTime.Now.ToString(DATE_FORMAT);
             string callerpath = string.Empty;
-            string language = InternalCategory._LOG_.ToString();
+            string category = InternalCategory._LOG_.ToString();
             string severity = InternalSeverity._INF_.ToString();
             string message = null;
             string[] split = data.Message.Split('\n');
@@ -344,8 +344,8 @@ namespace LoggingFoot.Domain.Service
                 (state >= WindowStates.SHOW_WINDOW_NORMALY) && (state <= WindowStates.WINDOW_HIDDEN))
             {
                 // ウィンドウ状態更新
-                WindowStateData data1 = ASingleDataAccessor<WindowStateDataAccessor, WindowStateData>.Instance.GetData();
-                data1.WindowState = state;
+                WindowStateData windowStateData = ASingleDataAccessor<WindowStateDataAccessor, WindowStateData>.Instance.GetData();
+                windowStateData.WindowState = state;
                 ASingleDataAccessor<WindowStateDataAccessor, WindowStateData>.Instance.Update();
 
                 message = $"Chang window state: { state.ToString() }";
@@ -357,8 +357,8 @@ namespace LoggingFoot.Domain.Service
             }
 
             // ロギングレコードの生成
-            LoggingRecordData record = new LoggingRecordData(host, processname, processpath,
-                now, callerpath, language, severity, message);
+            LoggingRecordData record = new LoggingRecordData(host, processname, processid,
+                now, callerpath, category, severity, message);
 
             this._UpdateLoggingRecord(record);
 
@@ -375,11 +375,11 @@ namespace LoggingFoot.Domain.Service
             // 送信されてきたメッセージ配信元の情報を取得
             string host = data.HostName;
             string processname = data.ProcessName;
-            string processpath = data.ProcessId.ToString();
+            string processid = data.ProcessId.ToString();
 
-            string now = DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss.ffffff");
+            string now = DateTime.Now.ToString(DATE_FORMAT);
             string callerpath = string.Empty;
-            string language = InternalCategory._LOG_.ToString();
+            string category = InternalCategory._LOG_.ToString();
             string severity = InternalSeverity._INF_.ToString();
             string message = null;
             string[] split = data.Message.Split('\n');
@@ -444,8 +444,8 @@ namespace LoggingFoot.Domain.Service
             }
 
             // ロギングレコードの生成
-            record = new LoggingRecordData(host, processname, processpath,
-                now, callerpath, language, severity, message);
+            record = new LoggingRecordData(host, processname, processid,
+                now, callerpath, category, severity, message);
 
             this._UpdateLoggingRecord(record);
 
@@ -457,19 +457,19 @@ namespace LoggingFoot.Domain.Service
             // 送信されてきたメッセージ配信元の情報を取得
             string host = data.HostName;
             string processname = data.ProcessName;
-            string processpath = data.ProcessId.ToString();
+            string processid = data.ProcessId.ToString();
 
-            string now = DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss.ffffff");
+            string now = DateTime.Now.ToString(DATE_FORMAT);
             string callerpath = string.Empty;
-            string language = InternalCategory._LOG_.ToString();
+            string category = InternalCategory._LOG_.ToString();
             string severity = InternalSeverity._INF_.ToString();
 
             // 通知メッセージ
             string message = DomainUtility.GetLogCoreResultString(data.Reason);
 
             // ロギングレコードの生成
-            LoggingRecordData record = new LoggingRecordData(host, processname, processpath,
-                now, callerpath, language, severity, message);
+            LoggingRecordData record = new LoggingRecordData(host, processname, processid,
+                now, callerpath, category, severity, message);
 
             this._UpdateLoggingRecord(record);
 

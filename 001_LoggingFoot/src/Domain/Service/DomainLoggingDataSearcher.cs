@@ -88,7 +88,7 @@ namespace LoggingFoot.Domain.Service
 
                 // 検索結果候補検索
                 searchmatchlist =
-                    _FindMatchedRecordIndices(param.SearchString, searchinclude, filtertoken, filterdlogdata);
+                    _FindMatchedRecordIds(param.SearchString, searchinclude, filtertoken, filterdlogdata);
 
                 bool isfirst =
                     ASingleDataAccessor<LoggingViewSelectedFirstForSearchDataAccessor, LoggingViewSelectedIsFirstData>.Instance.GetData().SelectedIdFirst;
@@ -497,7 +497,7 @@ namespace LoggingFoot.Domain.Service
         /// <param name="token">検索トークン情報</param>
         /// <param name="logdata">検索対象ログコレクション</param>
         /// <returns>検索対象IDリスト</returns>
-        private static List<UInt64> _FindMatchedRecordIndices(string searchString, SearchIncludingData include, FilterTokenData token, List<LoggingViewData> logdata)
+        private static List<UInt64> _FindMatchedRecordIds(string searchString, SearchIncludingData include, FilterTokenData token, List<LoggingViewData> logdata)
         {
             List<UInt64> matchlist = new List<UInt64>();
             char orseparator = token.OrSeparator;
