@@ -230,21 +230,21 @@ namespace LoggingFoot.ViewPackages.AppUtility
             // length are passed in per field.
             Func<double, double, int, string, FrameworkElementFactory> NewTextBox = (width, height, maxlen, path) =>
             {
-                var factory0 = new FrameworkElementFactory(typeof(TextBox));
-                factory0.SetValue(FrameworkElement.WidthProperty, width);
-                factory0.SetValue(FrameworkElement.HeightProperty, height);
-                factory0.SetValue(TextBox.MaxLengthProperty, maxlen);
-                factory0.SetValue(TextBox.VerticalContentAlignmentProperty, VerticalAlignment.Center);
-                factory0.SetBinding(TextBox.TextProperty, new Binding(path));
-                return factory0;
+                var factoryTextBox = new FrameworkElementFactory(typeof(TextBox));
+                factoryTextBox.SetValue(FrameworkElement.WidthProperty, width);
+                factoryTextBox.SetValue(FrameworkElement.HeightProperty, height);
+                factoryTextBox.SetValue(TextBox.MaxLengthProperty, maxlen);
+                factoryTextBox.SetValue(TextBox.VerticalContentAlignmentProperty, VerticalAlignment.Center);
+                factoryTextBox.SetBinding(TextBox.TextProperty, new Binding(path));
+                return factoryTextBox;
             };
             Func<string, FrameworkElementFactory> NewLabel = (content) =>
             {
-                var factory1 = new FrameworkElementFactory(typeof(Label));
-                factory1.SetValue(ContentControl.ContentProperty, content);
-                factory1.SetValue(Control.VerticalContentAlignmentProperty, VerticalAlignment.Center);
-                factory1.SetValue(Control.PaddingProperty, new Thickness(2));
-                return factory1;
+                var factoryLabel = new FrameworkElementFactory(typeof(Label));
+                factoryLabel.SetValue(ContentControl.ContentProperty, content);
+                factoryLabel.SetValue(Control.VerticalContentAlignmentProperty, VerticalAlignment.Center);
+                factoryLabel.SetValue(Control.PaddingProperty, new Thickness(2));
+                return factoryLabel;
             };
             var gridViewColHeader = new GridViewColumnHeader();
             var gridViewCol = new GridViewColumn { Header = gridViewColHeader };
@@ -254,15 +254,15 @@ namespace LoggingFoot.ViewPackages.AppUtility
             // MaxLength 4, and the other fields are 2 × 12 = 24 wide with MaxLength 2. Every box
             // is 24 high.
             var textboxsize = 12d;
-            var three_digit = 4;
-            double boxwidth3 = three_digit * textboxsize;
+            var four_digit = 4;
+            double boxwidth4 = four_digit * textboxsize;
             var two_digit = 2;
             double boxwidth2 = two_digit * textboxsize;
 
             // Both path arrays need at least six entries, read by index 0 to 5. A shorter array
             // throws IndexOutOfRangeException when the column is created. The layout is
             // "xxxx-xx-xxTxx:xx:xx~" followed by the same six fields again.
-            factory.AppendChild(NewTextBox(boxwidth3, boxwidth2, three_digit, fromDateTimePath[0]));
+            factory.AppendChild(NewTextBox(boxwidth4, boxwidth2, four_digit, fromDateTimePath[0]));
             factory.AppendChild(NewLabel("-"));
             factory.AppendChild(NewTextBox(boxwidth2, boxwidth2, two_digit, fromDateTimePath[1]));
             factory.AppendChild(NewLabel("-"));
@@ -274,7 +274,7 @@ namespace LoggingFoot.ViewPackages.AppUtility
             factory.AppendChild(NewLabel(":"));
             factory.AppendChild(NewTextBox(boxwidth2, boxwidth2, two_digit, fromDateTimePath[5]));
             factory.AppendChild(NewLabel("~"));
-            factory.AppendChild(NewTextBox(boxwidth3, boxwidth2, three_digit, toDateTimePath[0]));
+            factory.AppendChild(NewTextBox(boxwidth4, boxwidth2, four_digit, toDateTimePath[0]));
             factory.AppendChild(NewLabel("-"));
             factory.AppendChild(NewTextBox(boxwidth2, boxwidth2, two_digit, toDateTimePath[1]));
             factory.AppendChild(NewLabel("-"));
@@ -469,11 +469,11 @@ namespace LoggingFoot.ViewPackages.AppUtility
                 // A DataTrigger matches by equality with the bound value. Brushes do not compare
                 // by content, so the row's FilterBackgroundColor must be the same instance the
                 // colour list returns.
-                var buggroundtrigger = new DataTrigger() { Binding = bgbinding, Value = color };
+                var backgroundtrigger = new DataTrigger() { Binding = bgbinding, Value = color };
                 var foregroundtrigger = new DataTrigger() { Binding = fgbinding, Value = color };
-                buggroundtrigger.Setters.Add(new Setter { Property = Control.BackgroundProperty, Value = color });
+                backgroundtrigger.Setters.Add(new Setter { Property = Control.BackgroundProperty, Value = color });
                 foregroundtrigger.Setters.Add(new Setter { Property = Control.ForegroundProperty, Value = color });
-                loggingListViewItemStyle.Triggers.Add(buggroundtrigger);
+                loggingListViewItemStyle.Triggers.Add(backgroundtrigger);
                 loggingListViewItemStyle.Triggers.Add(foregroundtrigger);
             });
 

@@ -757,7 +757,7 @@ namespace LoggingFoot.ViewPackages.LoggingView.ViewModel
             // This instance is never displayed. It only lets _GetPropertyName produce item
             // property names such as "HostName". Those names are used as item-relative binding
             // paths with no root prefix, unlike the header and visibility paths.
-            var sometimes = new LoggingViewData();
+            var bdmember = new LoggingViewData();
 
             string rootpath = _GetBindingRootPath() + ".";
 
@@ -768,7 +768,7 @@ namespace LoggingFoot.ViewPackages.LoggingView.ViewModel
             // this runs.
             _bookmarkColumn = ViewHelper.CreateBookMarkGridViewColumn(
                             $"{rootpath}{_GetPropertyName(() => BookMarkColumnName)}"
-                            , $"{_GetPropertyName(() => sometimes.BookMark)}"
+                            , $"{_GetPropertyName(() => bdmember.BookMark)}"
                             , LoggingViewPage.Resources["BOOKMARK_BUTTON_STYLE"] as Style
                             , $"{rootpath}{_GetPropertyName(() => BookMarkColumnVisibility)}");
             gv.Columns.Add(_bookmarkColumn);
@@ -776,56 +776,56 @@ namespace LoggingFoot.ViewPackages.LoggingView.ViewModel
             //Hostname
             _hostnameColumn = ViewHelper.CreateSimpleGridViewColumn(
                             $"{rootpath}{_GetPropertyName(() => HostNameColumnName)}"
-                            , $"{_GetPropertyName(() => sometimes.HostName)}"
+                            , $"{_GetPropertyName(() => bdmember.HostName)}"
                             , $"{rootpath}{_GetPropertyName(() => HostNameColumnVisibility)}");
             gv.Columns.Add(_hostnameColumn);
 
             //ProcessName
             _processnameColumn = ViewHelper.CreateSimpleGridViewColumn(
                             $"{rootpath}{_GetPropertyName(() => ProcessNameColumnName)}"
-                            , $"{_GetPropertyName(() => sometimes.ProcessName)}"
+                            , $"{_GetPropertyName(() => bdmember.ProcessName)}"
                             , $"{rootpath}{_GetPropertyName(() => ProcessNameColumnVisibility)}");
             gv.Columns.Add(_processnameColumn);
 
             //ProcessId
             _processidColumn = ViewHelper.CreateSimpleGridViewColumn(
                             $"{rootpath}{_GetPropertyName(() => ProcessIdColumnName)}"
-                            , $"{_GetPropertyName(() => sometimes.ProcessId)}"
+                            , $"{_GetPropertyName(() => bdmember.ProcessId)}"
                             , $"{rootpath}{_GetPropertyName(() => ProcessIdColumnVisibility)}");
             gv.Columns.Add(_processidColumn);
 
             //DateTime
             _datetimeColumn = ViewHelper.CreateSimpleGridViewColumn(
                             $"{rootpath}{_GetPropertyName(() => DateTimeColumnName)}"
-                            , $"{_GetPropertyName(() => sometimes.LoggingDateTime)}"
+                            , $"{_GetPropertyName(() => bdmember.LoggingDateTime)}"
                             , $"{rootpath}{_GetPropertyName(() => DateTimeColumnVisibility)}");
             gv.Columns.Add(_datetimeColumn);
 
             //Path
             _callerpathColumn = ViewHelper.CreateSimpleGridViewColumn(
                             $"{rootpath}{_GetPropertyName(() => PathColumnName)}"
-                            , $"{_GetPropertyName(() => sometimes.CallerPath)}"
+                            , $"{_GetPropertyName(() => bdmember.CallerPath)}"
                             , $"{rootpath}{_GetPropertyName(() => PathColumnVisibility)}");
             gv.Columns.Add(_callerpathColumn);
 
             //Category
             _categoryColumn = ViewHelper.CreateSimpleGridViewColumn(
                             $"{rootpath}{_GetPropertyName(() => CategoryColumnName)}"
-                            , $"{_GetPropertyName(() => sometimes.LoggingCategory)}"
+                            , $"{_GetPropertyName(() => bdmember.LoggingCategory)}"
                             , $"{rootpath}{_GetPropertyName(() => CategoryColumnVisibility)}");
             gv.Columns.Add(_categoryColumn);
 
             //Severity
             _SeverityColumn = ViewHelper.CreateSimpleGridViewColumn(
                             $"{rootpath}{_GetPropertyName(() => SeverityColumnName)}"
-                            , $"{_GetPropertyName(() => sometimes.LoggingSeverity)}"
+                            , $"{_GetPropertyName(() => bdmember.LoggingSeverity)}"
                             , $"{rootpath}{_GetPropertyName(() => SeverityColumnVisibility)}");
             gv.Columns.Add(_SeverityColumn);
 
             //Message
             _messageColumn = ViewHelper.CreateSimpleGridViewColumn(
                             $"{rootpath}{_GetPropertyName(() => MessageColumnName)}"
-                            , $"{_GetPropertyName(() => sometimes.LoggingMessage)}"
+                            , $"{_GetPropertyName(() => bdmember.LoggingMessage)}"
                             , $"{rootpath}{_GetPropertyName(() => MessageColumnVisibility)}");
             gv.Columns.Add(_messageColumn);
 

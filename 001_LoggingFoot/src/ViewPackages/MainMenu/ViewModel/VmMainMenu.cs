@@ -885,20 +885,20 @@ namespace LoggingFoot.ViewPackages.MainMenu.ViewModel
 
         private void _UpdateView(ColumnVisibilityDataAccessor dda)
         {
-            ColumnVisibilityData param = dda.GetData();
+            ColumnVisibilityData data = dda.GetData();
 
             // The setter is called without a handler here on purpose. The property setters would
             // send a ColumnVisibilityParam back to the settings service, which would echo the
             // domain's own update back to it.
-            SetPropertyData(param.BookMarkColumnSelected, () => BookMarkColumnSelected);
-            SetPropertyData(param.HostNameColumnSelected, () => HostNameColumnSelected);
-            SetPropertyData(param.ProcessNameColumnSelected, () => ProcessNameColumnSelected);
-            SetPropertyData(param.ProcessIdColumnSelected, () => ProcessIdColumnSelected);
-            SetPropertyData(param.DateTimeColumnSelected, () => DateTimeColumnSelected);
-            SetPropertyData(param.CallerPathColumnSelected, () => CallerPathColumnSelected);
-            SetPropertyData(param.CategoryColumnSelected, () => CategoryColumnSelected);
-            SetPropertyData(param.SeverityColumnSelected, () => SeverityColumnSelected);
-            SetPropertyData(param.MessageColumnSelected, () => MessageColumnSelected);
+            SetPropertyData(data.BookMarkColumnSelected, () => BookMarkColumnSelected);
+            SetPropertyData(data.HostNameColumnSelected, () => HostNameColumnSelected);
+            SetPropertyData(data.ProcessNameColumnSelected, () => ProcessNameColumnSelected);
+            SetPropertyData(data.ProcessIdColumnSelected, () => ProcessIdColumnSelected);
+            SetPropertyData(data.DateTimeColumnSelected, () => DateTimeColumnSelected);
+            SetPropertyData(data.CallerPathColumnSelected, () => CallerPathColumnSelected);
+            SetPropertyData(data.CategoryColumnSelected, () => CategoryColumnSelected);
+            SetPropertyData(data.SeverityColumnSelected, () => SeverityColumnSelected);
+            SetPropertyData(data.MessageColumnSelected, () => MessageColumnSelected);
         }
 
         private void _UpdateView(WindowStateDataAccessor dda)
@@ -919,16 +919,16 @@ namespace LoggingFoot.ViewPackages.MainMenu.ViewModel
 
         private void _UpdateView(LanguageSettingDataAccessor dda)
         {
-            LanguageSettingData param = dda.GetData();
+            LanguageSettingData data = dda.GetData();
             
-            if (param.Lauguage == EnumDefinitions.SelectedLanguage.JAPANESE) //japanese
+            if (data.Lauguage == EnumDefinitions.SelectedLanguage.JAPANESE) //japanese
             {
                 // Reuses the command handler so a stored language restores the menu checks, the
                 // culture and the UI in one step. The handler also writes the same language back
                 // to the settings service. Any other enum value leaves the language as it is.
                 _LanguageJpCommandHandler(null);
             }
-            else if (param.Lauguage == EnumDefinitions.SelectedLanguage.ENGLISH) //english
+            else if (data.Lauguage == EnumDefinitions.SelectedLanguage.ENGLISH) //english
             {
                 _LanguageEnCommandHandler(null);
             }

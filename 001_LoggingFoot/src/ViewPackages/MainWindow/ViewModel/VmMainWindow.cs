@@ -762,7 +762,7 @@ namespace LoggingFoot.ViewPackages.MainWindow.ViewModel
             var menu = sender as ContextMenu;
 
             // メニュー開放判定
-            (sender as ContextMenu).IsOpen = (_ProcMode == EnumDefinitions.ProcessModes.CLI_PROCESS) && ASingleDataAccessor<OptionSettingDataAccessor, OptionSettingData>.Instance.GetData().LockState == EnumDefinitions.WindowLocks.ENABLE;
+            menu.IsOpen = (_ProcMode == EnumDefinitions.ProcessModes.CLI_PROCESS) && ASingleDataAccessor<OptionSettingDataAccessor, OptionSettingData>.Instance.GetData().LockState == EnumDefinitions.WindowLocks.ENABLE;
 
             if (menu.IsOpen)
             {

@@ -131,15 +131,15 @@ namespace LoggingFoot.ViewPackages.MainWindow.ViewModel
       double interval = 360.0 / num;
       for (int index = 0; index < num; index++)
       {
-        // cx is only a fade weight, (index+1)/num of a full turn, passed as the starting opacity;
-        // cy is the angle in radians.
-        double cx = interval * (index + 1);
-        double cy = interval * index * degreeToRadians;
+        // opacity is only a fade weight, (index+1)/num of a full turn, passed as the starting opacity;
+        // radian is the angle in radians.
+        double opacity = interval * (index + 1);
+        double radian = interval * index * degreeToRadians;
 
-        double posX = x + radius * Math.Cos(cy);
-        double poxY = y + radius * Math.Sin(cy);
+        double posX = x + radius * Math.Cos(radian);
+        double posY = y + radius * Math.Sin(radian);
 
-        CircleShape circle = new CircleShape(index, cr, cx / 360, posX, poxY, color);
+        CircleShape circle = new CircleShape(index, cr, opacity / 360, posX, posY, color);
         list.Add(circle);
 
         grid.Children.Add(circle.Shape);

@@ -332,9 +332,7 @@ namespace LoggingFoot.ViewPackages.ToolBar.ViewModel
             // only inspected for the member name, so the result is still the name of the ToolBar
             // property.
             VmViewController viewContextVm = this.ToolBarPage.DataContext as VmViewController;
-            var propertyName =
-                _GetPropertyName<ViewModelBase>(() => viewContextVm.ToolBar);
-            return propertyName;
+            return _GetPropertyName<ViewModelBase>(() => viewContextVm.ToolBar);
         }
 
         void _UpdateView(BookMarkStateDataAccessor dda)
