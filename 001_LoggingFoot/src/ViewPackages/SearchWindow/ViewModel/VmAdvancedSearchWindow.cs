@@ -986,9 +986,9 @@ namespace LoggingFoot.ViewPackages.SearchWindow.ViewModel
             {
                 // The selected pane number is kept before removal, because removing the selected
                 // tab can change or clear SearchResultItemsSourceSelectedItem.
-                var changeselectflag = SearchResultItemsSourceSelectedItem.PaneNo;
+                var selectedpaneno = SearchResultItemsSourceSelectedItem.PaneNo;
                 SearchResultItemsSource.Remove(vmitem);
-                if (changeselectflag == vmitem.PaneNo)
+                if (selectedpaneno == vmitem.PaneNo)
                 {
                     // If the removed pane was selected, the last real pane is selected instead.
                     // Last throws if only the ADDABLE tab remains.

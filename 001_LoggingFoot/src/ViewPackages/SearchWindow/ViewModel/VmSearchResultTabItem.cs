@@ -285,39 +285,39 @@ namespace LoggingFoot.ViewPackages.SearchWindow.ViewModel
             // A GridViewColumn has no Visibility of its own, so a hidden column is emulated by
             // width 0. Only Visible restores the default width. Hidden and Collapsed both give 0,
             // and showing a column again discards any width the user had dragged.
-            BookMarkColumnWidth = (byte)value == (byte)Visibility.Visible ? _BookMarkColumnDefaultWidth : 0;
+            BookMarkColumnWidth = value == Visibility.Visible ? _BookMarkColumnDefaultWidth : 0;
         }
         private void SetterOnHostNameColumnVisibility(Visibility value)
         {
-            HostNameColumnWidth = (byte)value == (byte)Visibility.Visible ? _HostNameColumnDefaultWidth : 0;
+            HostNameColumnWidth = value == Visibility.Visible ? _HostNameColumnDefaultWidth : 0;
         }
         private void SetterOnProcessNameColumnVisibility(Visibility value)
         {
-            ProcessNameColumnWidth = (byte)value == (byte)Visibility.Visible ? _ProcessNameColumnDefaultWidth : 0;
+            ProcessNameColumnWidth = value == Visibility.Visible ? _ProcessNameColumnDefaultWidth : 0;
         }
         private void SetterOnProcessIdColumnVisibility(Visibility value)
         {
-            ProcessIdColumnWidth = (byte)value == (byte)Visibility.Visible ? _ProcessIdColumnDefaultWidth : 0;
+            ProcessIdColumnWidth = value == Visibility.Visible ? _ProcessIdColumnDefaultWidth : 0;
         }
         private void SetterOnDateTimeColumnVisibility(Visibility value)
         {
-            DateTimeColumnWidth = (byte)value == (byte)Visibility.Visible ? _DateTimeColumnDefaultWidth : 0;
+            DateTimeColumnWidth = value == Visibility.Visible ? _DateTimeColumnDefaultWidth : 0;
         }
         private void SetterOnPathColumnVisibility(Visibility value)
         {
-            PathColumnWidth = (byte)value == (byte)Visibility.Visible ? _PathColumnDefaultWidth : 0;
+            PathColumnWidth = value == Visibility.Visible ? _PathColumnDefaultWidth : 0;
         }
         private void SetterOnCategoryColumnVisibility(Visibility value)
         {
-            CategoryColumnWidth = (byte)value == (byte)Visibility.Visible ? _CategoryColumnDefaultWidth : 0;
+            CategoryColumnWidth = value == Visibility.Visible ? _CategoryColumnDefaultWidth : 0;
         }
         private void SetterOnSeverityColumnVisibility(Visibility value)
         {
-            SeverityColumnWidth = (byte)value == (byte)Visibility.Visible ? _SeverityColumnDefaultWidth : 0;
+            SeverityColumnWidth = value == Visibility.Visible ? _SeverityColumnDefaultWidth : 0;
         }
         private void SetterOnMessageColumnVisibility(Visibility value)
         {
-            MessageColumnWidth = (byte)value == (byte)Visibility.Visible ? _MessageColumnDefaultWidth : 0;
+            MessageColumnWidth = value == Visibility.Visible ? _MessageColumnDefaultWidth : 0;
         }
 
         #endregion
@@ -557,22 +557,22 @@ namespace LoggingFoot.ViewPackages.SearchWindow.ViewModel
             gv.Columns.Add(_messageColumn);
 
             // リストビューにバインディング登録
-            var dberk = key + BindingBase._GetPropertyName(() => ResultViewListSource);
+            var itemsSourcePath = key + BindingBase._GetPropertyName(() => ResultViewListSource);
             // The path names a property of this view model, so it resolves only when this object
             // is the data context of the ListView.
-            lv.SetBinding(ListView.ItemsSourceProperty, dberk);
+            lv.SetBinding(ListView.ItemsSourceProperty, itemsSourcePath);
 
             // リストビューで選択された行にバインディング登録
-            var rvs1 = key + BindingBase._GetPropertyName(() => ResultViewListSelectedItem);
+            var selectedItemPath = key + BindingBase._GetPropertyName(() => ResultViewListSelectedItem);
             // This is a two-way selection path, so user clicks reach ResultViewListSelectedItem
             // and its setter callback.
-            lv.SetBinding(ListView.SelectedItemProperty, rvs1);
+            lv.SetBinding(ListView.SelectedItemProperty, selectedItemPath);
 
             // リストビューで個々の行が持つスタイルにバインディング登録
-            var rvs2 = key + BindingBase._GetPropertyName(() => LoggingViewListStyle);
+            var itemStylePath = key + BindingBase._GetPropertyName(() => LoggingViewListStyle);
             // Rows take their selected-row colours from LoggingViewListStyle. The style stays
             // unset until a colour update arrives.
-            lv.SetBinding(ListView.ItemContainerStyleProperty, rvs2);
+            lv.SetBinding(ListView.ItemContainerStyleProperty, itemStylePath);
 
             return lv;
         }

@@ -459,7 +459,7 @@ namespace LoggingFoot.ViewPackages.SettingWindow.ViewModel
         /// </summary>
         public ICommand CancelCloseCommandRegister
         {
-            get { return new CommandHandler(_CancelCloseCommandRegister, null); }
+            get { return new CommandHandler(_CancelCloseCommandHandler, null); }
         }
 
         /// <summary>
@@ -560,7 +560,7 @@ namespace LoggingFoot.ViewPackages.SettingWindow.ViewModel
         /// キャンセルボタンのコマンドハンドラです。
         /// </summary>
         /// <param name="parameter">コマンドボタンのパラメータをあらわす引数です。</param>
-        private void _CancelCloseCommandRegister(object parameter)
+        private void _CancelCloseCommandHandler(object parameter)
         {
             // Cancel sends only the command, so no edited rows or separators go to the settings
             // service.

@@ -395,10 +395,10 @@ namespace LoggingFoot.ViewPackages.SettingWindow.ViewModel
         {
             get
             {
-                return new CommandHandler( _CancelCloseCommandRegister, null );
+                return new CommandHandler( _CancelCloseCommandHandler, null );
             }
         }
-        private void    _CancelCloseCommandRegister(Object parameter)
+        private void    _CancelCloseCommandHandler(Object parameter)
         {
             // Cancel sends only the CANCEL command and no data. Discarding or restoring the edited
             // values is left to the settings service.
