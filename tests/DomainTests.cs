@@ -195,8 +195,8 @@ namespace LoggingFoot.Tests
             Assert.True(Match(FilterMatchingCondition.PARTIAL_MATCH, one, record));
             Assert.False(Match(FilterMatchingCondition.EXACT_MATCH, hour, record));
             Assert.True(Match(FilterMatchingCondition.PARTIAL_MATCH, hour, record));
-            Assert.False(new FilterVisibilityConditionData(4).GetAvarable());
-            Assert.True(one.GetAvarable());
+            Assert.False(new FilterVisibilityConditionData(4).GetAvailable());
+            Assert.True(one.GetAvailable());
         }
     }
 

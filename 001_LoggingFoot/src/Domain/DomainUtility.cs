@@ -457,7 +457,7 @@ namespace LoggingFoot.Domain
                 FilterVisibilityConditionData condition = conditions[i];
                 // Conditions are tried in list order, and the first available one that matches
                 // wins. For colouring, this means an earlier condition's colours take precedence.
-                if (condition.GetAvarable())
+                if (condition.GetAvailable())
                 {
                     if (_IsMatchCondition(matchingdata.MatchingCondition,
                         condition, logdata, tokendata.OrSeparator, tokendata.AndSeparator, tokendata.WildCard))
@@ -489,7 +489,7 @@ namespace LoggingFoot.Domain
             for (int i = 0; i < conditions.Count;  i++)
             {
                 FilterColoringConditionData condition = conditions[i];
-                if (condition.GetAvarable())
+                if (condition.GetAvailable())
                 {
                     if (_IsMatchCondition(matchingdata.MatchingCondition,
                         condition, logdata, tokendata.OrSeparator, tokendata.AndSeparator, tokendata.WildCard))
@@ -518,7 +518,7 @@ namespace LoggingFoot.Domain
             for (int i = 0; i < conditions.Count; i++)
             {
                 FilterAdvancedSearchConditionData condition = conditions[i];
-                if (condition.GetAvarable())
+                if (condition.GetAvailable())
                 {
                     if (_IsMatchCondition(matchingdata.MatchingCondition,
                         condition, logdata, tokendata.OrSeparator, tokendata.AndSeparator, tokendata.WildCard))

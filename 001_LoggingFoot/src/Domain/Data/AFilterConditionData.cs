@@ -60,7 +60,7 @@ namespace LoggingFoot.Domain.Data
         public string FilterSeverity { get; set; }
 
         [XmlIgnore]
-        public List<string> FilterServerities => SharedDefinition.GetLoggingSeverity();
+        public List<string> FilterSeverities => SharedDefinition.GetLoggingSeverity();
 
         public string FilterMessage { get; set; }
 
@@ -114,7 +114,7 @@ namespace LoggingFoot.Domain.Data
         /// <summary>
         /// 条件が一つでも指定されているか
         /// </summary>
-        public bool GetAvarable()
+        public bool GetAvailable()
         {
             string[] texts =
             {

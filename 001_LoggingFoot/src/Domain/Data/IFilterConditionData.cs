@@ -56,7 +56,7 @@ namespace LoggingFoot.Domain.Data
 
         string FilterSeverity { get; set; }
 
-        List<string> FilterServerities { get; }
+        List<string> FilterSeverities { get; }
 
         string FilterMessage { get; set; }
 

@@ -8,7 +8,7 @@ namespace LoggingFoot.Domain.Data
         /// <summary>
         /// 
         /// </summary>
-        public bool SelectedIdFirst
+        public bool SelectedIsFirst
         {
             // True when the selected row is the first one.
             get;
@@ -28,7 +28,7 @@ namespace LoggingFoot.Domain.Data
         /// <param name="isfirst"></param>
         public LoggingViewSelectedIsFirstData(bool isfirst)
         {
-            SelectedIdFirst = isfirst;
+            SelectedIsFirst = isfirst;
         }
     }
 }

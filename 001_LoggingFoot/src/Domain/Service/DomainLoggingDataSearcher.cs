@@ -91,7 +91,7 @@ namespace LoggingFoot.Domain.Service
                     _FindMatchedRecordIds(param.SearchString, searchinclude, filtertoken, filterdlogdata);
 
                 bool isfirst =
-                    ASingleDataAccessor<LoggingViewSelectedFirstForSearchDataAccessor, LoggingViewSelectedIsFirstData>.Instance.GetData().SelectedIdFirst;
+                    ASingleDataAccessor<LoggingViewSelectedFirstForSearchDataAccessor, LoggingViewSelectedIsFirstData>.Instance.GetData().SelectedIsFirst;
 
                 // 検索結果候補から検索実行
                 result =
@@ -142,7 +142,7 @@ namespace LoggingFoot.Domain.Service
             EnumDefinitions.SearchResult result =
                 _SearchMatchListIndex(
                     param.SearchStartId,
-                    ASingleDataAccessor<LoggingViewSelectedFirstForBookMarkDataAccessor, LoggingViewSelectedIsFirstData>.Instance.GetData().SelectedIdFirst,
+                    ASingleDataAccessor<LoggingViewSelectedFirstForBookMarkDataAccessor, LoggingViewSelectedIsFirstData>.Instance.GetData().SelectedIsFirst,
                     param.Direction,
                     searchmatchlist,
                     true,

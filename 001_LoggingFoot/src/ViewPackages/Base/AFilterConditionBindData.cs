@@ -98,7 +98,7 @@ namespace LoggingFoot.ViewPackages.Base
         /// </summary>
         public string FilterSeverity { get => _filterSeverity; set => _SetValue(ref _filterSeverity, value); }
 
-        public List<string> FilterServerities => SharedDefinition.GetLoggingSeverity();
+        public List<string> FilterSeverities => SharedDefinition.GetLoggingSeverity();
 
         public string FilterMessage { get => _filterMessage; set => _SetValue(ref _filterMessage, value); }
 

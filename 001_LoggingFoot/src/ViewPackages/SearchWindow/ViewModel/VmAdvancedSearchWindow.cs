@@ -1152,7 +1152,7 @@ namespace LoggingFoot.ViewPackages.SearchWindow.ViewModel
             _severityColumn = ViewHelper.CreateComboBoxGridViewColumn(
                                 binding + _GetPropertyName(() => SeverityColumnName),
                                 binding + _GetPropertyName(() => SeverityColumnVisibility),
-                                _GetPropertyName(() => bdmember.FilterServerities),
+                                _GetPropertyName(() => bdmember.FilterSeverities),
                                 _GetPropertyName(() => bdmember.FilterSeverity),
                                 SeverityItemRectWidth);
             gridView.Columns.Add(_severityColumn);

@@ -973,7 +973,7 @@ namespace LoggingFoot.ViewPackages.SettingWindow.ViewModel
             _SeverityColumn     = ViewHelper.CreateComboBoxGridViewColumn(
                                 rootpath + _GetPropertyName(() => SeverityColumnName),
                                     rootpath + _GetPropertyName(() => SeverityColumnVisibility), 
-                                _GetPropertyName(() => _binder.FilterServerities), 
+                                _GetPropertyName(() => _binder.FilterSeverities), 
                                 _GetPropertyName(() => _binder.FilterSeverity), 
                                 SeverityItemRectWidth);
 

@@ -752,7 +752,7 @@ namespace LoggingFoot.ViewPackages.SettingWindow.ViewModel
             // severity
             _severityColumn = ViewHelper.CreateComboBoxGridViewColumn( rootpath + BindingBase._GetPropertyName<String>( () => SeverityColumnName ) ,
                                                                        rootpath + BindingBase._GetPropertyName<Visibility>( () => SeverityColumnVisibility ) ,
-                                                                       BindingBase._GetPropertyName<List<string>>( () => _binder.FilterServerities ) ,
+                                                                       BindingBase._GetPropertyName<List<string>>( () => _binder.FilterSeverities ) ,
                                                                        BindingBase._GetPropertyName<string>( () => _binder.FilterSeverity ) , 
                                                                        SeverityItemRectWidth );
                gridview.Columns.Add( _severityColumn );
