@@ -736,14 +736,11 @@ namespace LoggingFoot.Domain
                     }
                     else
                     {
-                        bool? _cascade = _result_element;
-                        _result_element = (_end >= _log);
-                        bool? _cascaded = _result_element;
-                        // This combines the from and to results into from AND to. _cascade is
+                        // This combines the from and to results into from AND to. The from result is
                         // never null here, because this branch runs only after the start bound set
                         // it. Example: from true, to false gives false, and from false gives false
                         // whatever the to bound is.
-                        _result_element = _cascade == true || (_cascaded != true && _cascade == null) ? _cascaded : _cascade;
+                        _result_element &= (_end >= _log);
                     }
                 }
             }
