@@ -120,7 +120,6 @@ namespace LoggingFoot.Domain
             if (!Directory.Exists(path)) Directory.CreateDirectory(path);
             string modestring = (mode == ProcessModes.CLI_PROCESS) ? _INSTLOCK_C : _INSTLOCK_G;
             int procid = Process.GetCurrentProcess().Id;
-            if (!Directory.Exists(path)) Directory.CreateDirectory(path);
             // The directory path is concatenated directly with the name, so
             // APP_INSTANCELOCK_FILEPATH must end with a separator.
             string file = string.Format("{0}{1}.{2}.{3}.{4}", path, portnumber, procid, modestring, name);
